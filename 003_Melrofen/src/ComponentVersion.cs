@@ -1,0 +1,35 @@
+using System;
+
+internal class ComponentVersion : IComparable<ComponentVersion>
+{
+	private string name;
+
+	public string Name
+	{
+		get
+		{
+			return this.name;
+		}
+	}
+
+	private Version version;
+
+	public Version Version
+	{
+		get
+		{
+			return this.version;
+		}
+	}
+
+	public ComponentVersion(string text, Version version)
+	{
+		this.name = text;
+		this.version = version;
+	}
+
+	public int CompareTo(ComponentVersion other)
+	{
+		return this.version.CompareTo(other.version);
+	}
+}

@@ -1,0 +1,6 @@
+internal class TextLabel : ApplicationFailureException
+{
+	public TextLabel(string message) : base(message)
+	{
+	}
+}
