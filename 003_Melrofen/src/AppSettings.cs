@@ -20,7 +20,7 @@ internal class AppSettings
     private const String DeleteTempFilesOnExitKey = "DeleteTempFilesOnExit";
     private const String LastTempDelRequestDateKey = "LastTempDelRequestDate";
     private const String UseStrikeThruKey = "UseStrikeThru";
-    private const String UseLineUnder = "UseLineUnder";
+    private const String UseLineUnderKey = "UseLineUnder";
     private const String DeletedColorKey = "DeletedColor";
     private const String AddedColorKey = "AddedColor";
     private const String MovedUpColorKey = "MovedUpColor";
@@ -334,6 +334,18 @@ internal class AppSettings
         set
         {
             SetValue(UseStrikeThruKey, value);
+        }
+    }
+
+    public static bool UseLineUnder
+    {
+        get
+        {
+            return (Boolean)GetValue(UseLineUnderKey, DefaultUseLineUnder);
+        }
+        set
+        {
+            SetValue(UseLineUnderKey, value);
         }
     }
 

@@ -49,9 +49,9 @@ internal sealed class ChainIndex {
         }
         string message = string.Format(StringTable.PassThrough(StringTable.Text054), step);
         foreach (IndexEntry entry in matches) {
-            int first = entry.aef;
-            int second = entry.aeg;
-            report.ls(message, first, firstLength);
+            int first = entry.SourcePosition;
+            int second = entry.TargetPosition;
+            report.ReportProgress(message, first, firstLength);
             // Returns the k where thresholds[k-1] < second <= thresholds[k]. The pair can
             // therefore extend the best chain of length k-1.
             int index = FindThresholdIndex(second);

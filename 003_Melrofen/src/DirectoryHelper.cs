@@ -105,7 +105,7 @@ sealed class DirectoryHelper
         {
             if (report != null)
             {
-                report.ls(StringTable.PassThrough(StringTable.Text052), index++ * 100 / subdirectories.Length);
+                report.Notify(StringTable.PassThrough(StringTable.Text052), index++ * 100 / subdirectories.Length);
             }
 
             // A folder whose name yields DateTime.MinValue has no usable timestamp and is kept.

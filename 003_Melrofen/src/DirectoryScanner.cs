@@ -38,13 +38,18 @@ sealed class DirectoryScanner : DiffReportBase {
 		entryList.Clear();
 		entryMap.Clear();
 	}
+	protected override void Execute() {
+		int progress = 1;
+		ScanDirectory(new DirectoryInfo(leftPath), true, ref progress);
+		ScanDirectory(new DirectoryInfo(rightPath), false, ref progress);
+	}
 	private void ScanDirectory(DirectoryInfo directory, bool isLeft, ref int progress) {
 			var message = string.Format(StringTable.PassThrough(StringTable.Text061), directory.Name);
 			// Progress wraps within 1..20, so a deep tree cycles the bar instead of overflowing
 			// it.
 			if(progress > ProgressSteps)
 				progress = 1;
-			ls(message, progress, ProgressSteps, true);
+			ReportProgress(message, progress, ProgressSteps, true);
 			++progress;
 			FileInfo[] files = null;
 			try {
@@ -74,7 +79,7 @@ sealed class DirectoryScanner : DiffReportBase {
 						if(leftEntries.TryGetValue(entry, out match)) {
 							// Runs only for right-side files whose key matches a left entry; both
 							// sides then get the same kind and point at each other through Parent.
-							var differ = match.ContentsDiffer(entry, out var failed, leftBuffer, rightBuffer, this);
+							var differ = !match.ContentsDiffer(entry, out var failed, leftBuffer, rightBuffer, this);
 							match.Parent = entry;
 							entry.Parent = match;
 							if(failed) {

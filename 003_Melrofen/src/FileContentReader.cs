@@ -155,7 +155,7 @@ internal static class FileContentReader
             {
                 // A failed copy shows an error and leaves the return value null, so callers must
                 // handle a null result as well as an empty string.
-                CharClassifier.ShowError(StringTable.PassThrough(StringTable.Text004));
+                CharClassifier.ShowMessage(StringTable.PassThrough(StringTable.Text004));
             }
         }
         finally

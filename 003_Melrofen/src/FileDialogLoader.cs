@@ -34,7 +34,7 @@ internal sealed class FileDialogLoader
 		}
 		catch (Exception ex)
 		{
-			CharClassifier.ReportError(ex.Message);
+			CharClassifier.ShowMessage(ex.Message);
 		}
 		finally
 		{

@@ -13,6 +13,13 @@ internal sealed class FileEntry : IComparable<FileEntry>, IEquatable<FileEntry>
       Primary     = 1,
       Secondary   = 2,
       Tertiary    = 3,
+      // The names the folder window and the scanner use.
+      Unmatched    = Unspecified,
+      Identical    = Primary,
+      Different    = Secondary,
+      Modified     = Secondary,
+      Undetermined = Tertiary,
+      Failed       = Tertiary,
    }
 
 /// Sizes
@@ -219,7 +226,7 @@ internal sealed class FileEntry : IComparable<FileEntry>, IEquatable<FileEntry>
       {
        // Position and size are cast to int, so progress values are only meaningful for files under
        // 2 GB.
-       report.ls (progress, (int)position, (int)size);
+       report.ReportProgress (progress, (int)position, (int)size);
       }
 
       // Only the overlap of what both buffers still hold is compared; the side left with bytes

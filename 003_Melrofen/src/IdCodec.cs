@@ -74,7 +74,7 @@ static class IdCodec
 		length = X.Length;
 		head = X.Substring(0, length - 3);
 		tail = X.Substring(length - 3, 3);
-		quotient = Splitter.bbn(Joiner.bbl(DigitArithmetic.IntToDigitString(head, bg.auz()), DigitArithmetic.IntToDigitString(FlagSource.awr(tail), bg.aux())), bg.auy(), out remainder);
+		quotient = Splitter.Divide(Joiner.Add(DigitArithmetic.IntToDigitString(head, bg.auz()), DigitArithmetic.IntToDigitString(FlagSource.awr(tail), bg.aux())), bg.auy(), out remainder);
 		quotient = SubtractDigitStrings.SubtractDigitStrings2(quotient, remainder);
 		result = cc.bbm(quotient, 10, 36);
 		if (result.Length < 7)

@@ -87,12 +87,12 @@ using System.Windows.Forms;
                 return false;
             if (DigitCodec.CompareNumericStrings(x, ResourceText.bxq(15599)) == -1)
                 return false;
-            string joined = Joiner.bbl(x, y);
+            string joined = Joiner.Add(x, y);
             string rest;
-            string value = Splitter.bbn(z, joined, out rest);
-            value = Joiner.bbl(value, rest);
+            string value = Splitter.Divide(z, joined, out rest);
+            value = Joiner.Add(value, rest);
             bo.cek = value;
-            string data = ca.bbh(bt.azk());
+            string data = WebFetcher.DownloadStringDefault(bt.azk());
             bool flag;
             DateTime dateTime;
             if (!bt.azh(data, out flag, out dateTime))
@@ -104,7 +104,7 @@ using System.Windows.Forms;
         public void SendReport(string x)
         {
             x = x.Trim().ToUpper();
-            ca.bbh(bg.auw() + ResourceText.bxq(15597) + x, 30000, LicenseManager.registrationValue1, LicenseManager.registrationValue2, LicenseManager.registrationValue3, LicenseManager.registrationValue4);
+            WebFetcher.DownloadStringWithProxy(bg.auw() + ResourceText.bxq(15597) + x, 30000, LicenseManager.registrationValue1, LicenseManager.registrationValue2, LicenseManager.registrationValue3, LicenseManager.registrationValue4);
         }
 
         private bool CheckServerChallenge()
@@ -122,7 +122,7 @@ using System.Windows.Forms;
             }
 
             string toKenContent = string.Format(ResourceText.bxq(15591), (object) first.ToString(), (object) second.ToString(), (object) third.ToString(), (object) fourth.ToString());
-            string x = ca.bbh(bg.auv() + toKenContent, 30000, (WebProxy) null);
+            string x = WebFetcher.DownloadString(bg.auv() + toKenContent, 30000, (WebProxy) null);
             if (x != null)
                 x = x.Trim();
             int answer = -1;
@@ -150,7 +150,7 @@ using System.Windows.Forms;
             this.ClearSettings();
             y = false;
             x = x.Trim().ToUpper();
-            str1 = ca.bbh(string.Concat(bg.auu(), ResourceText.bxq(15551), x), 30000, (WebProxy) null);
+            str1 = WebFetcher.DownloadString(string.Concat(bg.auu(), ResourceText.bxq(15551), x), 30000, (WebProxy) null);
             if (str1 != null)
                 str1 = str1.Trim();
             if (string.Compare(str1, ResourceText.bxq(15537), true) == 0)
@@ -186,7 +186,7 @@ using System.Windows.Forms;
                 LicenseManager.registrationValue2 = dialog.cem;
                 LicenseManager.registrationValue3 = dialog.cen;
                 LicenseManager.registrationValue4 = dialog.ceo;
-                string str = ca.bbh(bg.auu() + ResourceText.bxq(15451) + x, 30000, LicenseManager.registrationValue1, LicenseManager.registrationValue2, LicenseManager.registrationValue3, LicenseManager.registrationValue4);
+                string str = WebFetcher.DownloadStringWithProxy(bg.auu() + ResourceText.bxq(15451) + x, 30000, LicenseManager.registrationValue1, LicenseManager.registrationValue2, LicenseManager.registrationValue3, LicenseManager.registrationValue4);
                 if (str != null)
                     str = str.Trim();
                 if (string.Compare(str, ResourceText.bxq(15453), true) == 0)

@@ -47,13 +47,13 @@ internal class LicenseRegistry
 				// of 12 gives minus 2.
 				if (LicenseRegistry.GetRemainingUses() > 0)
 				{
-					CharClassifier.cmf(LicenseRegistry.BuildGraceMessage());
+					CharClassifier.ShowMessage(LicenseRegistry.BuildGraceMessage());
 					// Counted after the notice, so each grace run uses one of the ten.
 					LicenseRegistry.IncrementUseCount();
 				}
 				else
 				{
-					CharClassifier.cmf(LicenseRegistry.BuildExpiredMessage());
+					CharClassifier.ShowMessage(LicenseRegistry.BuildExpiredMessage());
 					result = true;
 				}
 			}

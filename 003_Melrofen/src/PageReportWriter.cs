@@ -48,7 +48,7 @@ using System.Drawing;
    public void WriteReport() {
      string line = default(string);
      string progress = StringTable.PassThrough(StringTable.Text060);
-     report.ls(progress, 0, 1);
+     report.ReportProgress(progress, 0, 1);
      // Resources are copied before the header is built so the style and footer links are set when
      // pages are written; if copying fails they stay empty.
      CopyResources();
@@ -66,7 +66,7 @@ using System.Drawing;
        int id = 1;
        writer = OpenPage(0, null);
        for (int i = 0; i < pageCount; i++ ) {
-         report.ls(progress, i, pageCount);
+         report.ReportProgress(progress, i, pageCount);
          // A new page starts only when the current one is full, so 45 entries give pages 0, 1 and
          // 2 holding 20, 20 and 5.
          if ((linesOnPage == PageSize)) {

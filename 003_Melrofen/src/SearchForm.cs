@@ -474,15 +474,15 @@ internal class SearchForm : System.Windows.Forms.Form
         string leftFolder = GetFullPath(leftFolderTextBox.Text.Trim());
         string rightFolder = GetFullPath(rightFolderTextBox.Text.Trim());
         activeJob = new DirectoryScanner(leftFolder, rightFolder, entries, entryIndex, includeSubDirCheckBox.Checked);
-        activeJob.Execute(progressForm);
+        activeJob.Start(progressForm);
     }
 
     private void SaveFolders()
     {
         string leftFolder = leftFolderTextBox.Text.Trim();
         string rightFolder = rightFolderTextBox.Text.Trim();
-        AppSettings.Directory2 = leftFolder;
-        AppSettings.LastTempDelRequestDate = rightFolder;
+        AppSettings.Directory1 = leftFolder;
+        AppSettings.Directory2 = rightFolder;
         foldersChanged.Invoke(leftFolder, rightFolder);
     }
 
@@ -509,22 +509,22 @@ internal class SearchForm : System.Windows.Forms.Form
                 progressForm.ShowDialog();
                 if (activeJob != null)
                 {
-                    if (!activeJob.Succeeded)
+                    if (!activeJob.IsFinished)
                     {
                         CharClassifier.ShowMessage(StringTable.PassThrough(StringTable.Text123));
                     }
                     else
                     {
-                        result = activeJob.Result;
-                        if (result.Cancelled)
+                        result = activeJob.Report;
+                        if (result.Aborted)
                         {
                             CharClassifier.ShowMessage(StringTable.PassThrough(StringTable.Text124));
                         }
                         else
                         {
-                            if (result.HasError)
+                            if (result.Failed)
                             {
-                                CharClassifier.ShowMessage(string.Concat(new string[] { result.ErrorType, ResourceText.GetText(19752), result.ErrorMessage, ResourceText.GetText(19754), result.ErrorStackTrace }));
+                                CharClassifier.ShowMessage(string.Concat(new string[] { result.ErrorType, ResourceText.GetText(19752), result.ErrorMessage, ResourceText.GetText(19754), result.StackTrace }));
                             }
                             else
                             {
@@ -535,9 +535,9 @@ internal class SearchForm : System.Windows.Forms.Form
                                 PopulateTree();
                             }
 
-                            if (result.Report != null)
+                            if (result.Log != null)
                             {
-                                CharClassifier.ShowReport(result.Report);
+                                CharClassifier.ShowReport(result.Log);
                             }
                         }
                     }
@@ -579,7 +579,7 @@ internal class SearchForm : System.Windows.Forms.Form
     public void ExportWorker(object settings)
     {
         activeJob = new ExportSession((DownloadSettings)settings);
-        activeJob.Execute(progressForm);
+        activeJob.Start(progressForm);
     }
 
     /// <summary>
@@ -601,27 +601,27 @@ internal class SearchForm : System.Windows.Forms.Form
                 progressForm.ShowDialog();
                 if (activeJob != null)
                 {
-                    if (!activeJob.Succeeded)
+                    if (!activeJob.IsFinished)
                     {
                         CharClassifier.ShowMessage(StringTable.PassThrough(StringTable.Text123));
                     }
                     else
                     {
-                        result = activeJob.Result;
-                        if (result.Cancelled)
+                        result = activeJob.Report;
+                        if (result.Aborted)
                         {
                             CharClassifier.ShowMessage(StringTable.PassThrough(StringTable.Text124));
                         }
                         else
                         {
-                            if (result.HasError)
+                            if (result.Failed)
                             {
-                                CharClassifier.ShowMessage(string.Concat(new string[] { result.ErrorType, ResourceText.GetText(19757), result.ErrorMessage, ResourceText.GetText(19746), result.ErrorStackTrace }));
+                                CharClassifier.ShowMessage(string.Concat(new string[] { result.ErrorType, ResourceText.GetText(19757), result.ErrorMessage, ResourceText.GetText(19746), result.StackTrace }));
                             }
 
-                            if (result.Report != null)
+                            if (result.Log != null)
                             {
-                                CharClassifier.ShowReport(result.Report);
+                                CharClassifier.ShowReport(result.Log);
                             }
                         }
                     }

@@ -21,7 +21,7 @@ internal sealed class SegmentIndex : IEnumerable<IndexEntry> {
         report = reportBase;
 
         // Initial capacity is derived from the second list's count to limit rehashing.
-        groups = new Dictionary<int, System.Collections.Generic.List<int>>( CharClassifier.Compute( secondList.Count ) );
+        groups = new Dictionary<int, System.Collections.Generic.List<int>>( CharClassifier.ComputeCapacity( secondList.Count ) );
     }
 
     /// <summary>
@@ -74,8 +74,8 @@ internal sealed class SegmentIndex : IEnumerable<IndexEntry> {
                 int count = indices.Count;
 
                 for( int position = 0 ; position < count ; ++position ) {
-                    entry.Left = segment.Index;
-                    entry.Right = indices[ position ];
+                    entry.SourcePosition = segment.Index;
+                    entry.TargetPosition = indices[ position ];
                     yield return entry;
                 }
             }

@@ -83,7 +83,8 @@ sealed class SegmentList : IEnumerable<TextSegment>
         return false;
     }
 
-    public enum MatchKind { Unequal = 0, Equal = 1, Overlapping = 2 }
+    // Identical and CaseOnly are the names PageReportWriter reads: Compare gives Unequal for equal texts.
+    public enum MatchKind { Unequal = 0, Equal = 1, Overlapping = 2, Identical = Unequal, CaseOnly = Overlapping }
 
     public MatchKind Compare(SegmentList other, bool checkSource)
     {

@@ -170,7 +170,7 @@ internal sealed class TextSegment : System.IComparable<TextSegment>, System.IEqu
             }
 
             // Computed from text on every read, never cached.
-            return CharClassifier.Compute( text, keyStart, keyEnd - keyStart + 1 );
+            return CharClassifier.CountLineBreaks( text, keyStart, keyEnd - keyStart + 1 );
         }
     }
 

@@ -187,7 +187,7 @@ internal class TrialManager
         RegistryKey key = null;
         try
         {
-            string keyPath = ca.bbj();
+            string keyPath = RegistryPathProvider.bbj();
             // Both hives are opened read-only under the same key path, so this method never
             // creates the key.
             if (localMachine == true)
@@ -244,7 +244,7 @@ internal class TrialManager
         RegistryKey key = null;
         try
         {
-            string keyPath = ca.bbj();
+            string keyPath = RegistryPathProvider.bbj();
             if (localMachine == true)
                 key = Registry.LocalMachine.OpenSubKey(keyPath, false);
             else
@@ -295,14 +295,14 @@ internal class TrialManager
             string todayText = GetTodayText();
             if (localMachine == true)
             {
-                keyPath = ca.bbj();
+                keyPath = RegistryPathProvider.bbj();
                 // CreateSubKey opens the key if it exists, so an existing key is reused rather
                 // than failing.
                 key = Registry.LocalMachine.CreateSubKey(keyPath);
             }
             else
             {
-                keyPath = ca.bbj();
+                keyPath = RegistryPathProvider.bbj();
                 key = Registry.CurrentUser.CreateSubKey(keyPath);
             }
             if (key == null)

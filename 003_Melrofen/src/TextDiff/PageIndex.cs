@@ -20,7 +20,7 @@ namespace TextDiff
 			indexedNodes = y;
 			report = @as;
 			progressText = StringTable.PassThrough(StringTable.Text055);
-			int capacity = CharClassifier.bme(512);
+			int capacity = CharClassifier.ComputeCapacity(512);
 			positionsByMarker = new Dictionary<char, List<int>>(capacity);
 			listCapacity = ComputeListCapacity();
 		}
@@ -58,7 +58,7 @@ namespace TextDiff
 			// Walks from Last along Next; positions enter each list in that walk order.
 			for (TextSpan span = indexedNodes.Last; span != null; span = span.Next)
 			{
-				report.ls(progressText, step++, total);
+				report.ReportProgress(progressText, step++, total);
 				char marker = span.Marker;
 				List<int> positions;
 				if (!positionsByMarker.TryGetValue(marker, out positions))
@@ -93,8 +93,8 @@ namespace TextDiff
 				for (int i = 0; i < count; i++)
 				{
 					IndexEntry entry = new IndexEntry();
-					entry.aef = span.Position;
-					entry.aeg = positions[i];
+					entry.SourcePosition = span.Position;
+					entry.TargetPosition = positions[i];
 					yield return entry;
 				}
 			}

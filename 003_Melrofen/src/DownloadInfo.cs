@@ -1,0 +1,6 @@
+/// <summary>
+/// AppSettings.LineNumbering, kept as its stored int.
+/// </summary>
+internal enum DownloadInfo
+{
+}

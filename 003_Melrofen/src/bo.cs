@@ -1,0 +1,7 @@
+/// <summary>
+/// The serial number being verified.
+/// </summary>
+internal static class bo
+{
+    public static string cek;
+}
