@@ -270,7 +270,6 @@ internal class SearchBackend : Form
         editors.Name = "editors";
         editors.Panel1.Controls.Add(originalEditor);
         editors.Panel2.Controls.Add(modifiedEditor);
-        editors.SplitterDistance = 392;
         foreach (RichTextBox editor in new RichTextBox[] { originalEditor, modifiedEditor })
         {
             editor.AllowDrop = true;
@@ -284,6 +283,8 @@ internal class SearchBackend : Form
         AutoScaleDimensions = new SizeF(6F, 13F);
         AutoScaleMode = AutoScaleMode.Font;
         ClientSize = new Size(784, 564);
+        editors.Size = new Size(784, 540);
+        editors.SplitterDistance = 392;
         Controls.Add(editors);
         Controls.Add(menu);
         MainMenuStrip = menu;
