@@ -84,6 +84,7 @@ internal sealed class ExportSession : DiffReportBase
             originalWriter = OpenPage(folder + HtmlTemplates.OriginalFileName, HtmlTemplates.OriginalTitle);
             modifiedWriter = OpenPage(folder + HtmlTemplates.ModifiedFileName, HtmlTemplates.ModifiedTitle);
         }
+        // The report is always written to files.
         writer = new HtmlSourceWriter(settings, originalSource, modifiedSource, compositeWriter, originalWriter, modifiedWriter, originalNodes, modifiedNodes, original, modified, true, differences, groupAnchors, settings.Status);
         WriteRanges(originalRanges, originalNodes, modifiedRanges, modifiedNodes);
         writer.CloseSections();
@@ -146,23 +147,18 @@ internal sealed class ExportSession : DiffReportBase
         {
             return;
         }
-        List<int> modifiedOrder = new List<int>();
-        for (int row = 0; row < table.GetLength(0); row++)
+        // The pairs come in order on both sides; a run of adjacent pairs ends where either
+        // position jumps.
+        int rows = table.GetLength(0);
+        for (int start = 0, end = 0; start < rows; start = end)
         {
-            modifiedOrder.Add(table[row, 1]);
-        }
-        // The pairs come in order on both sides, so the increasing run of the modified positions
-        // keeps them all; runs of adjacent pairs end where either position jumps.
-        List<int> rows = NextGreater.ComputeNextGreaterIndices(modifiedOrder);
-        for (int start = 0, end = 0; start < rows.Count; start = end)
-        {
-            for (end = start + 1; end < rows.Count && table[rows[end], 0] == table[rows[end - 1], 0] + 1 && table[rows[end], 1] == table[rows[end - 1], 1] + 1; end++)
+            for (end = start + 1; end < rows && table[end, 0] == table[end - 1, 0] + 1 && table[end, 1] == table[end - 1, 1] + 1; end++)
             {
             }
-            for (int k = start; end - start >= settings.Retries && k < end; k++)
+            for (int row = start; end - start >= settings.Retries && row < end; row++)
             {
-                TextSegment left = original[table[rows[k], 0]];
-                TextSegment right = modified[table[rows[k], 1]];
+                TextSegment left = original[table[row, 0]];
+                TextSegment right = modified[table[row, 1]];
                 left.Rank = right.Index;
                 right.Rank = left.Index;
                 left.IsMarked = right.IsMarked = true;
@@ -249,8 +245,6 @@ internal sealed class ExportSession : DiffReportBase
             {
                 range = new TextRange(matched ? TextDocument.Matched : TextDocument.Replaced, segment.TrimStart, segment.TrimEnd, first, segment.Index);
                 range.Handler = matched ? LineHandler.Unchanged : ownHandler;
-                // Depth 0 marks a range written as a whole segment.
-                range.Depth = 0;
                 segment.Rank = matched ? counterpart.Index : -1;
             }
             else
@@ -322,7 +316,8 @@ internal sealed class ExportSession : DiffReportBase
         {
             return;
         }
-        if (range.Depth == 0)
+        // Matched and Replaced ranges stand for whole segments.
+        if (range.Source == TextDocument.Matched || range.Source == TextDocument.Replaced)
         {
             writer.WriteSegment(page);
             writer.WriteBlock(segment, page, range.Source, range.Handler, !IsMatched(range));
@@ -376,10 +371,9 @@ internal sealed class ExportSession : DiffReportBase
             if (page != null)
             {
                 page.WriteLine(HtmlTemplates.PageFooterHtml);
-                page.Close();
             }
         }
-        compositeWriter = originalWriter = modifiedWriter = null;
+        Dispose(true);
     }
 
     /// <summary>
@@ -401,6 +395,9 @@ internal sealed class ExportSession : DiffReportBase
         File.WriteAllText(folder + HtmlTemplates.IndexFileName, index);
     }
 
+    /// <summary>
+    /// Closes the pages still open, also after a cancelled or failed run.
+    /// </summary>
     protected override void Dispose(bool disposing)
     {
         foreach (StreamWriter page in new StreamWriter[] { compositeWriter, originalWriter, modifiedWriter })
