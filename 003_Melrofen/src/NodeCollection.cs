@@ -46,21 +46,7 @@ internal sealed class NodeCollection
 
     public TextSpan InsertNode(int start, int end, int hash, TextSegment owner)
     {
-        return Link(new TextSpan(start, end, hash, spans.Count, chars, owner));
-    }
-
-    /// <summary>
-    /// Adds a placeholder that stands for the whole segment and becomes its Content.
-    /// </summary>
-    public TextSpan InsertNode(TextSegment segment)
-    {
-        TextSpan span = Link(new TextSpan(segment, spans.Count));
-        span.AttachToOwner();
-        return span;
-    }
-
-    private TextSpan Link(TextSpan span)
-    {
+        TextSpan span = new TextSpan(start, end, hash, spans.Count, chars, owner);
         if (first == null)
         {
             first = span;
