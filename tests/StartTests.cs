@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Globalization;
 using System.Reflection;
+using System.Threading;
 using Microsoft.Win32;
 using Xunit;
 
@@ -44,5 +46,30 @@ public class StartTests
         TestSupport.ClearRegistry();
         WriteTrialStart(DateTime.UtcNow.AddDays(startDays));
         Assert.Equal(windows, Start());
+    }
+
+    [Fact]
+    public void SecondStartFindsTheFirstAndOpensOnlyItsMainWindow()
+    {
+        TestSupport.ClearRegistry();
+        // This test process is not the instance: a real first start is, in a process of its own.
+        MiscFuncs.InstanceListener?.Stop();
+        MiscFuncs.InstanceListener = null;
+        using (Process first = Process.Start("mono", "\"" + typeof(Program).Assembly.Location + "\""))
+        {
+            try
+            {
+                for (int i = 0; i < 300 && !SingleInstanceApp.IsInstanceRunning(); i++)
+                {
+                    Thread.Sleep(100);
+                }
+                Assert.Equal(new[] { "SearchBackend" }, Start());
+            }
+            finally
+            {
+                first.Kill();
+                first.WaitForExit();
+            }
+        }
     }
 }

@@ -1,15 +1,20 @@
-using System.Threading;
+using System.Net;
+using System.Net.Sockets;
 
 internal static class MiscFuncs
 {
-    public static Mutex InstanceMutex;
+    public static TcpListener InstanceListener;
 
     /// <summary>
     /// Marks this process as the running instance that later instances find, for as long as it
-    /// runs.
+    /// runs: it listens on the loopback address only, at SingleInstanceApp.Port.
     /// </summary>
     public static void StartClientServer()
     {
-        InstanceMutex = new Mutex(true, SingleInstanceApp.MutexName);
+        if (InstanceListener == null)
+        {
+            InstanceListener = new TcpListener(IPAddress.Loopback, SingleInstanceApp.Port);
+            InstanceListener.Start();
+        }
     }
 }

@@ -1,21 +1,32 @@
-using System.Threading;
+using System.Net;
+using System.Net.Sockets;
 
 /// <summary>
-/// Tells whether another instance already runs: the first instance holds a named mutex, which
-/// MiscFuncs.StartClientServer takes. The instance that holds it never counts itself.
+/// Tells whether another instance already runs: the first instance listens on the loopback address
+/// at the program's own port, which MiscFuncs.StartClientServer opens, and a later one connects to
+/// it. The instance that listens never counts itself.
 /// </summary>
 internal static class SingleInstanceApp
 {
-    public const string MutexName = "Melrofen.TextDiff.Instance";
+    public const int Port = 27419;
 
     public static bool IsInstanceRunning()
     {
-        Mutex other;
-        if (MiscFuncs.InstanceMutex != null || !Mutex.TryOpenExisting(MutexName, out other))
+        if (MiscFuncs.InstanceListener != null)
         {
             return false;
         }
-        other.Close();
-        return true;
+        using (TcpClient client = new TcpClient())
+        {
+            try
+            {
+                client.Connect(IPAddress.Loopback, Port);
+                return true;
+            }
+            catch (SocketException)
+            {
+                return false;
+            }
+        }
     }
 }
