@@ -109,4 +109,28 @@ public class SearchBackendTests
             Assert.Equal(ColorMode.CopyFiles, palette.Options);
         }
     }
+
+    [Fact]
+    public void AboutBoxLinksTheVendorAddress()
+    {
+        TestSupport.ClearRegistry();
+        string link = null;
+        using (SearchBackend backend = new SearchBackend())
+        {
+            TestSupport.RunWithForms(() =>
+            {
+                backend.Show();
+                TestSupport.Click(backend, "?");
+            }, form =>
+            {
+                if (form is AboutForm)
+                {
+                    LinkLabel label = TestSupport.Field<LinkLabel>(form, "linkLabel");
+                    link = label.Text.Substring(label.Links[0].Start, label.Links[0].Length);
+                    form.Close();
+                }
+            });
+        }
+        Assert.EndsWith(" http://vendor.example/", link);
+    }
 }
