@@ -1,4 +1,5 @@
 using System.IO;
+using System.Threading;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -120,5 +121,26 @@ public class ExportSessionTests
         Assert.True(result.Failed);
         Assert.Equal(typeof(ApplicationFailureException).ToString(), result.ErrorType);
         Assert.Equal(ResourceText.bxq(7293), result.ErrorMessage);
+    }
+
+    [Fact]
+    public void CancelStopsTheThreadThatRunsTheJobNotTheOneThatCreatedIt()
+    {
+        TestSupport.StartTrial();
+        using (SearchBackend backend = new SearchBackend())
+        using (ProgressForm progress = new ProgressForm())
+        {
+            DownloadSettings settings = backend.CreateDownloadSettings(false, "pair.txt");
+            settings.FileName = Original;
+            settings.LocalPath = Modified;
+            ExportSession job = new ExportSession(settings);
+            // Closing the dialog before the job has started asks it to cancel as soon as it does.
+            progress.Show();
+            progress.Close();
+            Thread worker = new Thread(() => job.Start(progress));
+            worker.Start();
+            worker.Join();
+            Assert.True(job.Report.Aborted);
+        }
     }
 }

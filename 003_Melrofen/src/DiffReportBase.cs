@@ -24,9 +24,6 @@ abstract class DiffReportBase : IDisposable
     private int step = 1;
     public DiffReportBase()
     {
-        // Captures the constructing thread, which Cancel later aborts, so the job must be created
-        // on the thread that calls Start.
-        workerThread = Thread.CurrentThread;
     }
     public void Dispose()
     {
@@ -117,6 +114,8 @@ abstract class DiffReportBase : IDisposable
     }
     public void Start(ProgressForm form)
     {
+        // Cancel aborts the thread that runs Execute, wherever the job was created.
+        workerThread = Thread.CurrentThread;
         progressForm = form;
         try
         {
