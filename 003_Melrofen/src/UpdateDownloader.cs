@@ -98,6 +98,7 @@ internal class UpdateDownloader
 				state.Progress = this.progressCallback;
 				this.request.BeginGetResponse(new AsyncCallback(this.OnResponse), state);
 				doneSignal.WaitOne();
+				doneSignal.Close();
 			}
 			catch (WebException ex)
 			{
@@ -140,7 +141,7 @@ internal class UpdateDownloader
 				{
 					state.DoneSignal.Set();
 				}
-				throw ex;
+				return;
 			}
 			if (state != null)
 			{
@@ -155,7 +156,7 @@ internal class UpdateDownloader
 			{
 				state.DoneSignal.Set();
 			}
-			throw;
+			return;
 		}
 	}
 
@@ -199,7 +200,7 @@ internal class UpdateDownloader
 				{
 					state.DoneSignal.Set();
 				}
-				throw ex;
+				return;
 			}
 		}
 		catch
@@ -210,7 +211,7 @@ internal class UpdateDownloader
 			{
 				state.DoneSignal.Set();
 			}
-			throw;
+			return;
 		}
 		if (state != null)
 		{
