@@ -92,7 +92,7 @@ internal class ExportConfigurationForm : System.Windows.Forms.Form {
 		  relativeDirectoryCheckBox.UseVisualStyleBackColor = true;
 		  okButton.DialogResult = System.Windows.Forms.DialogResult.OK;
 		  okButton.Location = new System.Drawing.Point(167, 367);
-		  okButton.Name = "cancelButton";
+		  okButton.Name = "okButton";
 		  okButton.Size = new System.Drawing.Size(75, 23);
 		  okButton.TabIndex = 5;
 		  okButton.Text = "OK";

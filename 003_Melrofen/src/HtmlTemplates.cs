@@ -107,7 +107,7 @@ internal sealed class HtmlTemplates {
     // The filter to be used for Web documents. 
     //</summary>
     public const string WebFilesFilter = "Web Files"
-        + "|*.htm;*.html;*.xhmtl;*.css;*.js;*.jsp;*.php;*.pl;*.asp";
+        + "|*.htm;*.html;*.xhtml;*.css;*.js;*.jsp;*.php;*.pl;*.asp";
 
     //<summary>
     // The filter to be used for source code documents. 

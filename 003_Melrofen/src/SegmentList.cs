@@ -83,8 +83,8 @@ sealed class SegmentList : IEnumerable<TextSegment>
         return false;
     }
 
-    // Identical and CaseOnly are the names PageReportWriter reads: Compare gives Unequal for equal texts.
-    public enum MatchKind { Unequal = 0, Equal = 1, Overlapping = 2, Identical = Unequal, CaseOnly = Overlapping }
+    // Identical and CaseOnly are the names PageReportWriter reads.
+    public enum MatchKind { Unequal = 0, Equal = 1, Overlapping = 2, Identical = Equal, CaseOnly = Overlapping }
 
     public MatchKind Compare(SegmentList other, bool checkSource)
     {
@@ -92,19 +92,19 @@ sealed class SegmentList : IEnumerable<TextSegment>
         {
             if (SameChars(sourceChars, other.sourceChars))
             {
-                return MatchKind.Unequal;
+                return MatchKind.Equal;
             }
             if (SameChars(chars, other.chars))
             {
                 return MatchKind.Overlapping;
             }
-            return MatchKind.Equal;
+            return MatchKind.Unequal;
         }
         if (SameChars(chars, other.chars))
         {
-            return MatchKind.Unequal;
+            return MatchKind.Equal;
         }
-        return MatchKind.Equal;
+        return MatchKind.Unequal;
     }
 
     private bool SameChars(char[] left, char[] right)
