@@ -156,7 +156,6 @@ internal class UpdateDownloader
 			{
 				state.DoneSignal.Set();
 			}
-			return;
 		}
 	}
 
