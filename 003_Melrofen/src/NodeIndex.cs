@@ -82,7 +82,8 @@ internal sealed class NodeIndex : NodeBase, IEnumerable<IndexEntry>, IEnumerable
 	IEnumerator<IndexEntry> IEnumerable<IndexEntry>.GetEnumerator()
 	{
 		// Source is walked from First along Previous, the opposite link to the one used in
-		// BuildIndex.
+		// BuildIndex. The chain runs backward (see NodeCollection), so each span's Previous is the
+		// span added after it and every source span is visited in text order.
 		for (TextSpan span = source.First; span != null; span = span.Previous)
 		{
 			List<int> positions;
