@@ -735,8 +735,8 @@ internal class SearchForm : System.Windows.Forms.Form
         }
 
         NodeTag tag = (NodeTag)node.Tag;
-        string leftPath = tag.LeftText;
-        string rightPath = tag.RightText;
+        string leftPath = tag.LeftPath;
+        string rightPath = tag.RightPath;
         string leftContent = "";
         string rightContent = "";
         bool isRestricted;
@@ -1143,12 +1143,12 @@ internal class SearchForm : System.Windows.Forms.Form
     /// </summary>
     private sealed class NodeTag
     {
-        public string LeftText;
-        public string RightText;
-        public NodeTag(string leftText, string rightText)
+        public string LeftPath;
+        public string RightPath;
+        public NodeTag(string leftPath, string rightPath)
         {
-            LeftText = leftText;
-            RightText = rightText;
+            LeftPath = leftPath;
+            RightPath = rightPath;
         }
     }
 }
