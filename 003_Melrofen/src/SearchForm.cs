@@ -11,7 +11,7 @@ internal class SearchForm : System.Windows.Forms.Form
     private System.Windows.Forms.MethodInvoker closedCallback;
     private SearchBackend.OptionChangedHandler optionChanged;
     private SearchBackend.PathPairHandler foldersChanged;
-    private SearchBackend backend;
+    private SearchBackend mainWindow;
     private string exportLeftText;
     private string exportRightText;
     private string exportRelativePath;
@@ -33,15 +33,15 @@ internal class SearchForm : System.Windows.Forms.Form
     private System.Windows.Forms.TreeView resultTree;
     private System.Windows.Forms.TableLayoutPanel headerPanel;
     private System.Windows.Forms.Label headerLabel;
-    public SearchForm(System.Windows.Forms.MethodInvoker closed, bool includeSubDir, Options.Mode mode, string leftFolder, string rightFolder, SearchBackend.OptionChangedHandler optionHandler, SearchBackend.PathPairHandler folderHandler, SearchBackend
-        searchBackend)
+    public SearchForm(System.Windows.Forms.MethodInvoker onClosed, bool includeSubDir, Options.Mode mode, string leftFolder, string rightFolder, SearchBackend.OptionChangedHandler optionHandler, SearchBackend.PathPairHandler folderHandler, SearchBackend
+        mainWindow)
     {
         entries = new System.Collections.Generic.List<FileEntry>(1024);
         entryIndex = new System.Collections.Generic.Dictionary<int, FileEntry>(2048);
-        closedCallback = closed;
+        closedCallback = onClosed;
         optionChanged = optionHandler;
         foldersChanged = folderHandler;
-        backend = searchBackend;
+        this.mainWindow = mainWindow;
         InitializeComponent();
         ApplyTexts();
         InitializeHeader();
@@ -569,7 +569,7 @@ internal class SearchForm : System.Windows.Forms.Form
         DownloadSettings settings;
         System.Threading.Thread worker;
         CharClassifier.Reset();
-        settings = backend.CreateDownloadSettings(false, exportRelativePath);
+        settings = mainWindow.CreateDownloadSettings(false, exportRelativePath);
         settings.FileName = exportLeftText;
         settings.LocalPath = exportRightText;
         worker = new System.Threading.Thread(new System.Threading.ParameterizedThreadStart(ExportWorker));
@@ -593,7 +593,7 @@ internal class SearchForm : System.Windows.Forms.Form
             DiffReportBase.Utilities result;
             try
             {
-                backend.PrepareExport();
+                mainWindow.PrepareExport();
                 exportLeftText = leftText;
                 exportRightText = rightText;
                 exportRelativePath = relativePath;
@@ -723,7 +723,7 @@ internal class SearchForm : System.Windows.Forms.Form
     /// </summary>
     private void OpenSelectedEntry()
     {
-        if (!backend.IsReady())
+        if (!mainWindow.IsReady())
         {
             return;
         }
