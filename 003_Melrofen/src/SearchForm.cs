@@ -573,7 +573,7 @@ internal class SearchForm : System.Windows.Forms.Form
         settings.FileName = exportLeftText;
         settings.LocalPath = exportRightText;
         worker = new System.Threading.Thread(new System.Threading.ParameterizedThreadStart(ExportWorker));
-        worker.Start((object)settings);
+        worker.Start(settings);
     }
 
     public void ExportWorker(object settings)
