@@ -421,20 +421,20 @@ internal sealed class FileEntry : IComparable<FileEntry>, IEquatable<FileEntry>
 /// <summary>
 /// Find the index of the first separator after the \\host prefix of a unc path,
 /// or of the first character after the drive prefix of any other path.
-/// </summary><param name="x">Input name.</param>
+/// </summary><param name="path">Input name.</param>
 ///
 /// <returns>The index found, or -1 if there is none.</returns>
 ///
-   private static int FindPrefixEnd (string x)
+   private static int FindPrefixEnd (string path)
    {
-    int  length = x.Length;
+    int  length = path.Length;
     int  result = -1;
     int  colon;
 
-    if (x.StartsWith (ResourceText.bxq (18847)))
+    if (path.StartsWith (ResourceText.bxq (18847)))
     {
      // A UNC prefix needs a host name, so a separator straight after it is rejected.
-     if ((length < 3) || (x[2] == '\\'))
+     if ((length < 3) || (path[2] == '\\'))
      {
       throw new ApplicationFailureException (ResourceText.bxq (18844));
      }
@@ -442,7 +442,7 @@ internal sealed class FileEntry : IComparable<FileEntry>, IEquatable<FileEntry>
      // The result points at the separator ending the host name, which ParsePath requires.
      for (int i = 3; i < length; i++)
      {
-      if (x[i] == '\\')
+      if (path[i] == '\\')
       {
        result = i;
        break;
@@ -457,7 +457,7 @@ internal sealed class FileEntry : IComparable<FileEntry>, IEquatable<FileEntry>
      throw new ApplicationFailureException (ResourceText.bxq (18879));
     }
 
-    colon = x.IndexOf (ResourceText.bxq (18850));
+    colon = path.IndexOf (ResourceText.bxq (18850));
 
     if (colon == -1)
     {
@@ -473,14 +473,14 @@ internal sealed class FileEntry : IComparable<FileEntry>, IEquatable<FileEntry>
     return (result);
    }
 
-   public static int ParseDepth (string x)
+   public static int ParseDepth (string path)
    {
     int  start;
     int  count;
 
-    x     = x.Trim();
-    x     = CharClassifier.bme (x);
-    start = FindPrefixEnd (x);
+    path  = path.Trim();
+    path  = CharClassifier.bme (path);
+    start = FindPrefixEnd (path);
 
     // A bare drive or UNC host counts as depth 1.
     if (start == -1)
@@ -490,9 +490,9 @@ internal sealed class FileEntry : IComparable<FileEntry>, IEquatable<FileEntry>
 
     count = 0;
 
-    for (int i = start; i < x.Length; i++)
+    for (int i = start; i < path.Length; i++)
     {
-     if (x[i] == '\\')
+     if (path[i] == '\\')
      {
       count++;
      }
