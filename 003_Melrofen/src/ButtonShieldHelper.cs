@@ -14,11 +14,11 @@ using System.Windows.Forms;
         {
         }
 
-        public static void ShowShieldOnButton(Button x)
+        public static void ShowShieldOnButton(Button button)
         {
             try
             {
-                ButtonShieldHelper.SendMessage(x.Handle, 5644u, 0u, uint.MaxValue);
+                ButtonShieldHelper.SendMessage(button.Handle, BcmSetShield, 0u, uint.MaxValue);
             }
             catch
             {
