@@ -22,9 +22,9 @@ internal class ComponentVersion : IComparable<ComponentVersion>
 		}
 	}
 
-	public ComponentVersion(string text, Version version)
+	public ComponentVersion(string name, Version version)
 	{
-		this.name = text;
+		this.name = name;
 		this.version = version;
 	}
 
