@@ -62,7 +62,7 @@ sealed class DirectoryHelper
         // returned path.
         if (deleteOld)
         {
-            Delete(root, report);
+            DeleteOldFolders(root, report);
         }
 
         return result;
@@ -96,7 +96,7 @@ sealed class DirectoryHelper
         return result + 1;
     }
 
-    private static void Delete(DirectoryInfo directory, DiffReportBase report)
+    private static void DeleteOldFolders(DirectoryInfo directory, DiffReportBase report)
     {
         DirectoryInfo[] subdirectories = directory.GetDirectories();
         int index = 1;
@@ -109,9 +109,9 @@ sealed class DirectoryHelper
             }
 
             // A folder whose name yields DateTime.MinValue has no usable timestamp and is kept.
-            DateTime lastModified = CharClassifier.cme(subdirectory.Name);
+            DateTime folderDate = CharClassifier.cme(subdirectory.Name);
 
-            if (lastModified == DateTime.MinValue)
+            if (folderDate == DateTime.MinValue)
             {
                 continue;
             }
@@ -119,12 +119,12 @@ sealed class DirectoryHelper
             DateTime utcNow = DateTime.UtcNow;
 
             // A timestamp later than now is skipped rather than treated as old.
-            if (utcNow < lastModified)
+            if (utcNow < folderDate)
             {
                 continue;
             }
 
-            TimeSpan span = utcNow.Subtract(lastModified);
+            TimeSpan span = utcNow.Subtract(folderDate);
 
             // Only whole days count, so a folder must be at least 15 days old to be deleted.
             if (span.Days <= 14)
