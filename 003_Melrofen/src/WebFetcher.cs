@@ -175,7 +175,7 @@ internal sealed class WebFetcher
 			int count;
 			while ((count = stream.Read(buffer, 0, 204800)) > 0)
 			{
-				bytesRead += (long)count;
+				bytesRead += count;
 				if (progress != null)
 				{
 					// Progress is reported before the chunk is written, so bytesRead can briefly
@@ -214,7 +214,6 @@ internal sealed class WebFetcher
 	/// </summary>
 	public static bool IsModernWindows()
 	{
-		bool result;
 		try
 		{
 			OperatingSystem operatingSystem = Environment.OSVersion;
@@ -222,16 +221,14 @@ internal sealed class WebFetcher
 			{
 				if (operatingSystem.Version.Major > 5)
 				{
-					result = true;
-					return result;
+					return true;
 				}
 			}
 		}
 		catch
 		{
 		}
-		result = false;
-		return result;
+		return false;
 	}
 
 	/// <summary>
