@@ -5,14 +5,14 @@ using System;
 /// -1 as a start index marks an empty span.
 /// </summary>
 internal sealed class TextSegment : System.IComparable<TextSegment>, System.IEquatable<TextSegment> {
-    private int start;
-    private int end;
+    private int gapStart;
+    private int gapEnd;
     private int trimStart;
     private int trimEnd;
-    private int rangeStart;
-    private int rangeEnd;
-    private int keyStart;
-    private int keyEnd;
+    private int trailStart;
+    private int trailEnd;
+    private int tagStart;
+    private int tagEnd;
     private int length;
     private char[] text;
     private char[] source;
@@ -26,16 +26,16 @@ internal sealed class TextSegment : System.IComparable<TextSegment>, System.IEqu
     private int rank;
     private bool ignoreSpaces;
     private bool isMarked;
-    private int weight;
-    private bool isLocked;
+    private int wordCount;
+    private bool needsEncoding;
     private TextSpan content;
     private bool isDirty;
     private int shift;
-    private int level;
+    private int lineNumber;
 
-    public TextSegment(int start, int end, int trimStart, int trimEnd, int rangeStart, int rangeEnd, int keyStart, int keyEnd, char[] text, char[] source, bool ignoreSpaces, int weight, bool isLocked, int level) {
-        this.start = start;
-        this.rangeStart = rangeStart;
+    public TextSegment(int gapStart, int gapEnd, int trimStart, int trimEnd, int trailStart, int trailEnd, int tagStart, int tagEnd, char[] text, char[] source, bool ignoreSpaces, int wordCount, bool needsEncoding, int lineNumber) {
+        this.gapStart = gapStart;
+        this.trailStart = trailStart;
 
         // A trimStart of -1 means no non-blank content, so the segment compares as empty. Example:
         // trimStart 3, trimEnd 7 gives length 5.
@@ -49,10 +49,10 @@ internal sealed class TextSegment : System.IComparable<TextSegment>, System.IEqu
         index = -1;
 
         this.trimStart = trimStart;
-        this.end = end;
-        this.keyStart = keyStart; this.rangeEnd = rangeEnd;
+        this.gapEnd = gapEnd;
+        this.tagStart = tagStart; this.trailEnd = trailEnd;
         this.trimEnd = trimEnd;
-        this.keyEnd = keyEnd;
+        this.tagEnd = tagEnd;
         this.text = text; this.source = source;
 
         rank = -1; 
@@ -63,14 +63,14 @@ internal sealed class TextSegment : System.IComparable<TextSegment>, System.IEqu
 
         isDirty = false;
 
-        this.weight = weight;
+        this.wordCount = wordCount;
         isMarked = false;
         this.ignoreSpaces = ignoreSpaces; 
         parent = default( NodeKind );
 
-        this.level = level;
+        this.lineNumber = lineNumber;
 
-        this.isLocked = isLocked;
+        this.needsEncoding = needsEncoding;
     }
 
     public TextSpan Content {
@@ -79,11 +79,11 @@ internal sealed class TextSegment : System.IComparable<TextSegment>, System.IEqu
     }
 
     public bool IsLocked {
-        get { return isLocked; }
+        get { return needsEncoding; }
     }
 
     public int Weight {
-        get { return weight; }
+        get { return wordCount; }
     }
 
     public bool IsMarked {
@@ -112,7 +112,7 @@ internal sealed class TextSegment : System.IComparable<TextSegment>, System.IEqu
     }
 
     public int Level {
-        get { return level; }
+        get { return lineNumber; }
     }
 
     public TextSegment Next {
@@ -143,11 +143,11 @@ internal sealed class TextSegment : System.IComparable<TextSegment>, System.IEqu
     }
 
     public int Start {
-        get { return start; }
+        get { return gapStart; }
     }
 
     public int End {
-        get { return end; }
+        get { return gapEnd; }
     }
 
     /// <summary>
@@ -155,8 +155,8 @@ internal sealed class TextSegment : System.IComparable<TextSegment>, System.IEqu
     /// </summary>
     public int SpanLength {
         get {
-            if( start != -1 ) {
-                return end - start + 1;
+            if( gapStart != -1 ) {
+                return gapEnd - gapStart + 1;
             }
 
             return 0;
@@ -165,12 +165,12 @@ internal sealed class TextSegment : System.IComparable<TextSegment>, System.IEqu
 
     public int KeyText {
         get {
-            if( keyStart == -1 ) {
+            if( tagStart == -1 ) {
                 return 0;
             }
 
             // Computed from text on every read, never cached.
-            return CharClassifier.CountLineBreaks( text, keyStart, keyEnd - keyStart + 1 );
+            return CharClassifier.CountLineBreaks( text, tagStart, tagEnd - tagStart + 1 );
         }
     }
 
