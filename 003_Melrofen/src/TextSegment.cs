@@ -183,8 +183,8 @@ internal sealed class TextSegment : System.IComparable<TextSegment>, System.IEqu
     /// An injected hash replaces the lazy one, so it must agree with CompareTo or Equals will
     /// reject equal segments.
     /// </summary>
-    public void SetHashCode( int x ) {
-        hashCode = x;
+    public void SetHashCode( int hash ) {
+        hashCode = hash;
         hasHashCode = true;
     }
 
