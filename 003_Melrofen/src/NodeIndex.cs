@@ -19,14 +19,14 @@ internal sealed class NodeIndex : NodeBase, IEnumerable<IndexEntry>, IEnumerable
 
 	private string progressText;
 
-	public NodeIndex(NodeCollection x, NodeCollection y, DiffReportBase progressReport)
+	public NodeIndex(NodeCollection sourceNodes, NodeCollection targetNodes, DiffReportBase progressReport)
 	{
-		source = x;
-		target = y;
+		source = sourceNodes;
+		target = targetNodes;
 		report = progressReport;
 		progressText = StringTable.PassThrough(StringTable.Text055);
 		// Dictionary sizing is capped at 20000 entries however deep the target is.
-		int count = (y.Depth < 20000) ? y.Depth : 20000;
+		int count = (targetNodes.Depth < 20000) ? targetNodes.Depth : 20000;
 		int capacity = CharClassifier.ComputeCapacity(count);
 		groups = new Dictionary<int, List<int>>(capacity);
 		groupCapacity = ComputeGroupCapacity();
