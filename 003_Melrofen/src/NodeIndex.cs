@@ -35,12 +35,12 @@ internal sealed class NodeIndex : NodeBase, IEnumerable<IndexEntry>, IEnumerable
 	private int ComputeGroupCapacity()
 	{
 		// One slot per 2500 of depth, with a floor of 10; a depth of 10000 gives 4.
-		int num = target.Depth / 2500;
-		if (num <= 0)
+		int capacity = target.Depth / 2500;
+		if (capacity <= 0)
 		{
 			return 10;
 		}
-		return num;
+		return capacity;
 	}
 
 	/// <summary>
