@@ -14,11 +14,11 @@ namespace TextDiff
 		private int listCapacity;
 		private DiffReportBase report;
 		private string progressText;
-		public PageIndex(NodeCollection x, NodeCollection y, DiffReportBase @as)
+		public PageIndex(NodeCollection source, NodeCollection indexed, DiffReportBase progressReport)
 		{
-			sourceNodes = x;
-			indexedNodes = y;
-			report = @as;
+			sourceNodes = source;
+			indexedNodes = indexed;
+			report = progressReport;
 			progressText = StringTable.PassThrough(StringTable.Text055);
 			int capacity = CharClassifier.ComputeCapacity(512);
 			positionsByMarker = new Dictionary<char, List<int>>(capacity);
