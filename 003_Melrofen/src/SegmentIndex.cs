@@ -39,7 +39,7 @@ internal sealed class SegmentIndex : IEnumerable<IndexEntry> {
         int total = second.LinkedCount;
         int step = 1;
 
-        int hash;
+        int group;
 
         System.Collections.Generic.List<int> indices;
 
@@ -48,14 +48,14 @@ internal sealed class SegmentIndex : IEnumerable<IndexEntry> {
         for( TextSegment segment = second.Last ; segment != null ; segment = segment.Next ) {
             report.ReportProgress( progressText, step++, total );
 
-            hash = segment.Group;
+            group = segment.Group;
 
-            if( groups.TryGetValue( hash, out indices ) ) {
+            if( groups.TryGetValue( group, out indices ) ) {
                 indices.Add( segment.Index );
             } else {
                 indices = new System.Collections.Generic.List<int>();
                 indices.Add( segment.Index );
-                groups.Add( hash, indices );
+                groups.Add( group, indices );
             }
         }
     }
