@@ -17,9 +17,8 @@ internal sealed class TextHasher
 
     public TextHasher()
     {
-        ulong highBits = HighBitsMask;
         this.Reset();
-        this.mask = (uint)highBits;
+        this.mask = (uint)HighBitsMask;
     }
 
     public void Reset()
