@@ -1,14 +1,14 @@
 internal class TextRange
 {
-	public TextRange(TextDocument document, int first, int last, int offset, int tag)
+	public TextRange(TextDocument kind, int first, int last, int offset, int segmentIndex)
 	{
-		this.source = document;
+		this.source = kind;
 		this.start = first;
 		this.end = last;
 		this.offset = offset;
 		this.limit = offset;
-		this.tag = tag;
-		this.extra = tag;
+		this.tag = segmentIndex;
+		this.extra = segmentIndex;
 		this.position = this.cursor = this.mark = this.seek = -1;
 		this.depth = this.level = -1;
 		this.anchor = -1;
