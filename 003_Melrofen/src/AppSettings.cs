@@ -7,7 +7,7 @@ using Microsoft.Win32;
 /// </summary>
 internal class AppSettings
 {
-    private const String ShowDifferenceTogether = "ShowDiffsTogether";
+    private const String ShowDiffsTogetherKey = "ShowDiffsTogether";
     private const String ShowIdenticalParagraphsKey = "ShowIdenticalParagraphs";
     private const String AlgorithmLevelKey = "AlgorithmLevel";
     private const String LookForMovesKey = "LookForMoves";
@@ -15,7 +15,7 @@ internal class AppSettings
     private const String OutputSpacingKey = "OutputSpacing";
     private const String LineNumberingKey = "LineNumbering";
     private const String IgnoreCaseKey = "IgnoreCase";
-    private const String ShowContextLines = "NumberLinesOfContext";
+    private const String NumberLinesOfContextKey = "NumberLinesOfContext";
     private const String UseVerticalFramesKey = "UseVerticalFrames";
     private const String DeleteTempFilesOnExitKey = "DeleteTempFilesOnExit";
     private const String LastTempDelRequestDateKey = "LastTempDelRequestDate";
@@ -39,10 +39,10 @@ internal class AppSettings
     /// Colour defaults are packed integers kept in the registry as DWORDs; the value names in the
     /// key constants are the stored names, so renaming one loses what users saved.
     /// </summary>
-    private const bool DefaultShowDifferenceTogether = true;
+    private const bool DefaultShowDiffsTogether = true;
     private const int DefaultOutputDisplay = 0;
     private const int DefaultAlgorithmLevel = 1;
-    private const bool DefaultlookForMoves = true;
+    private const bool DefaultLookForMoves = true;
     /// <summary>
     /// A stored value overrides this default; a typical default run uses 5.
     /// </summary>
@@ -77,11 +77,11 @@ internal class AppSettings
     {
         get
         {
-            return (Boolean)GetValue(ShowDifferenceTogether, DefaultShowDifferenceTogether);
+            return GetValue(ShowDiffsTogetherKey, DefaultShowDiffsTogether);
         }
         set
         {
-            SetValue(ShowDifferenceTogether, value);
+            SetValue(ShowDiffsTogetherKey, value);
         }
     }
 
@@ -91,7 +91,7 @@ internal class AppSettings
         {
             // Uses the ShowDiffsTogether default (true) because no separate default exists for
             // this key.
-            return (Boolean)GetValue(ShowIdenticalParagraphsKey, DefaultShowDifferenceTogether);
+            return GetValue(ShowIdenticalParagraphsKey, DefaultShowDiffsTogether);
         }
         set
         {
@@ -103,7 +103,7 @@ internal class AppSettings
     {
         get
         {
-            return (Int32)GetValue(DeletedColorKey, DefaultDeletedColor);
+            return GetValue(DeletedColorKey, DefaultDeletedColor);
         }
         set
         {
@@ -114,7 +114,7 @@ internal class AppSettings
     {
         get
         {
-            return (Int32)GetValue(AddedColorKey, DefaultAddedColor);
+            return GetValue(AddedColorKey, DefaultAddedColor);
         }
         set
         {
@@ -125,7 +125,7 @@ internal class AppSettings
     {
         get
         {
-            return (Int32)GetValue(MovedUpColorKey, DefaultMovedUpColor);
+            return GetValue(MovedUpColorKey, DefaultMovedUpColor);
         }
         set
         {
@@ -136,7 +136,7 @@ internal class AppSettings
     {
         get
         {
-            return (Int32)GetValue(MovedDownColorKey, DefaultMovedDownColor);
+            return GetValue(MovedDownColorKey, DefaultMovedDownColor);
         }
         set
         {
@@ -147,7 +147,7 @@ internal class AppSettings
     {
         get
         {
-            return (Int32)GetValue(NotChangedColorKey, DefaultNotChangedColor);
+            return GetValue(NotChangedColorKey, DefaultNotChangedColor);
         }
         set
         {
@@ -158,7 +158,7 @@ internal class AppSettings
     {
         get
         {
-            return (Int32)GetValue(LocalReorderColor1Key, DefaultLocalReorderColor1);
+            return GetValue(LocalReorderColor1Key, DefaultLocalReorderColor1);
         }
         set
         {
@@ -169,7 +169,7 @@ internal class AppSettings
     {
         get
         {
-            return (Int32)GetValue(LocalReorderColor2Key, DefaultLocalReorderColor2);
+            return GetValue(LocalReorderColor2Key, DefaultLocalReorderColor2);
         }
         set
         {
@@ -180,7 +180,7 @@ internal class AppSettings
     {
         get
         {
-            return (Int32)GetValue(LineNumberColorKey, DefaultLineNumberColor);
+            return GetValue(LineNumberColorKey, DefaultLineNumberColor);
         }
         set
         {
@@ -191,7 +191,7 @@ internal class AppSettings
     {
         get
         {
-            return (Int32)GetValue(BackgroundColorKey, DefaultBackgroundColor);
+            return GetValue(BackgroundColorKey, DefaultBackgroundColor);
         }
         set
         {
@@ -230,7 +230,7 @@ internal class AppSettings
     {
         get
         {
-            return (Boolean)GetValue(LookForMovesKey, DefaultlookForMoves);
+            return GetValue(LookForMovesKey, DefaultLookForMoves);
         }
         set
         {
@@ -242,7 +242,7 @@ internal class AppSettings
     {
         get
         {
-            return (Int32)GetValue(MinAdjacentMatchesForMoveKey, DefaultMinAdjacentMatchesForMove);
+            return GetValue(MinAdjacentMatchesForMoveKey, DefaultMinAdjacentMatchesForMove);
         }
         set
         {
@@ -282,7 +282,7 @@ internal class AppSettings
     {
         get
         {
-            return (Boolean)GetValue(IgnoreCaseKey, false);
+            return GetValue(IgnoreCaseKey, false);
         }
         set
         {
@@ -294,11 +294,11 @@ internal class AppSettings
     {
         get
         {
-            return (Int32)GetValue(ShowContextLines, DefaultNumberLinesOfContext);
+            return GetValue(NumberLinesOfContextKey, DefaultNumberLinesOfContext);
         }
         set
         {
-            SetValue(ShowContextLines, value);
+            SetValue(NumberLinesOfContextKey, value);
         }
     }
 
@@ -306,7 +306,7 @@ internal class AppSettings
     {
         get
         {
-            return (Boolean)GetValue(UseVerticalFramesKey, DefaultUseVerticalFrames);
+            return GetValue(UseVerticalFramesKey, DefaultUseVerticalFrames);
         }
         set
         {
@@ -318,7 +318,7 @@ internal class AppSettings
     {
         get
         {
-            return (Boolean)GetValue(DeleteTempFilesOnExitKey, DefaultDeleteTempFilesOnExit);
+            return GetValue(DeleteTempFilesOnExitKey, DefaultDeleteTempFilesOnExit);
         }
         set
         {
@@ -329,7 +329,7 @@ internal class AppSettings
     {
         get
         {
-            return (Boolean)GetValue(UseStrikeThruKey, DefaultUseStrikeThru);
+            return GetValue(UseStrikeThruKey, DefaultUseStrikeThru);
         }
         set
         {
@@ -341,7 +341,7 @@ internal class AppSettings
     {
         get
         {
-            return (Boolean)GetValue(UseLineUnderKey, DefaultUseLineUnder);
+            return GetValue(UseLineUnderKey, DefaultUseLineUnder);
         }
         set
         {
@@ -354,7 +354,7 @@ internal class AppSettings
         get
         {
             // Kept as a plain string; an empty stored value reads back as empty, the default here.
-            return (String)GetValue(LastTempDelRequestDateKey, "");
+            return GetValue(LastTempDelRequestDateKey, "");
         }
         set
         {
@@ -366,7 +366,7 @@ internal class AppSettings
     {
         get
         {
-            return (Boolean)GetValue(IncludeSubDirKey, DefaultIncludeSubDir);
+            return GetValue(IncludeSubDirKey, DefaultIncludeSubDir);
         }
         set
         {
@@ -391,7 +391,7 @@ internal class AppSettings
     {
         get
         {
-            return (String)GetValue(Directory1Key, DefaultDirectory1);
+            return GetValue(Directory1Key, DefaultDirectory1);
         }
         set
         {
@@ -403,7 +403,7 @@ internal class AppSettings
     {
         get
         {
-            return (String)GetValue(Directory2Key, DefaultDirectory2);
+            return GetValue(Directory2Key, DefaultDirectory2);
         }
         set
         {
