@@ -6,30 +6,30 @@ using System;
 /// </summary>
 internal sealed class DownloadSettings
 {
-	private bool isValid;
-	private DownloadInfo info;
-	private string fileName;
-	private string localPath;
-	private DownloadStatus status;
-	private bool isEnabled;
-	private int retries;
-	private ColorMode options;
-	private DownloadHandler handler;
-	private int cacheAge;
-	private bool isCached;
-	private bool isCompressed;
-	private bool isPaused;
-	private bool isRequired;
-	private bool isHidden;
-	private int priority;
-	private int weight;
-	private int maxSize;
-	private int minSize;
-	private int level;
-	private int mode;
-	private int offset;
-	private int length;
-	private int flags;
+	private bool showDiffsTogether;
+	private DownloadInfo lineNumbering;
+	private string originalText;
+	private string modifiedText;
+	private DownloadStatus outputSpacing;
+	private bool lookForMoves;
+	private int minAdjacentMatchesForMove;
+	private ColorMode algorithmLevel;
+	private DownloadHandler compareDirShow;
+	private int numberLinesOfContext;
+	private bool showIdenticalParagraphs;
+	private bool ignoreCase;
+	private bool useVerticalFrames;
+	private bool useStrikeThru;
+	private bool useLineUnder;
+	private int deletedColor;
+	private int addedColor;
+	private int movedUpColor;
+	private int movedDownColor;
+	private int notChangedColor;
+	private int localReorderColor1;
+	private int localReorderColor2;
+	private int lineNumberColor;
+	private int backgroundColor;
 	private string title;
 	private string description;
 
@@ -40,11 +40,11 @@ internal sealed class DownloadSettings
 	{
 		get
 		{
-			return this.fileName;
+			return this.originalText;
 		}
 		set
 		{
-			this.fileName = value;
+			this.originalText = value;
 		}
 	}
 
@@ -55,11 +55,11 @@ internal sealed class DownloadSettings
 	{
 		get
 		{
-			return this.localPath;
+			return this.modifiedText;
 		}
 		set
 		{
-			this.localPath = value;
+			this.modifiedText = value;
 		}
 	}
 
@@ -67,7 +67,7 @@ internal sealed class DownloadSettings
 	{
 		get
 		{
-			return this.isValid;
+			return this.showDiffsTogether;
 		}
 	}
 
@@ -75,7 +75,7 @@ internal sealed class DownloadSettings
 	{
 		get
 		{
-			return this.info;
+			return this.lineNumbering;
 		}
 	}
 
@@ -83,7 +83,7 @@ internal sealed class DownloadSettings
 	{
 		get
 		{
-			return this.status;
+			return this.outputSpacing;
 		}
 	}
 
@@ -91,7 +91,7 @@ internal sealed class DownloadSettings
 	{
 		get
 		{
-			return this.isEnabled;
+			return this.lookForMoves;
 		}
 	}
 
@@ -99,7 +99,7 @@ internal sealed class DownloadSettings
 	{
 		get
 		{
-			return this.retries;
+			return this.minAdjacentMatchesForMove;
 		}
 	}
 
@@ -107,7 +107,7 @@ internal sealed class DownloadSettings
 	{
 		get
 		{
-			return this.options;
+			return this.algorithmLevel;
 		}
 	}
 
@@ -115,7 +115,7 @@ internal sealed class DownloadSettings
 	{
 		get
 		{
-			return this.handler;
+			return this.compareDirShow;
 		}
 	}
 
@@ -123,7 +123,7 @@ internal sealed class DownloadSettings
 	{
 		get
 		{
-			return this.isCached;
+			return this.showIdenticalParagraphs;
 		}
 	}
 
@@ -131,7 +131,7 @@ internal sealed class DownloadSettings
 	{
 		get
 		{
-			return this.cacheAge;
+			return this.numberLinesOfContext;
 		}
 	}
 
@@ -139,7 +139,7 @@ internal sealed class DownloadSettings
 	{
 		get
 		{
-			return this.isCompressed;
+			return this.ignoreCase;
 		}
 	}
 
@@ -147,7 +147,7 @@ internal sealed class DownloadSettings
 	{
 		get
 		{
-			return this.isPaused;
+			return this.useVerticalFrames;
 		}
 	}
 
@@ -155,7 +155,7 @@ internal sealed class DownloadSettings
 	{
 		get
 		{
-			return this.isRequired;
+			return this.useStrikeThru;
 		}
 	}
 
@@ -163,7 +163,7 @@ internal sealed class DownloadSettings
 	{
 		get
 		{
-			return this.isHidden;
+			return this.useLineUnder;
 		}
 	}
 
@@ -171,7 +171,7 @@ internal sealed class DownloadSettings
 	{
 		get
 		{
-			return this.priority;
+			return this.deletedColor;
 		}
 	}
 
@@ -179,7 +179,7 @@ internal sealed class DownloadSettings
 	{
 		get
 		{
-			return this.weight;
+			return this.addedColor;
 		}
 	}
 
@@ -187,7 +187,7 @@ internal sealed class DownloadSettings
 	{
 		get
 		{
-			return this.maxSize;
+			return this.movedUpColor;
 		}
 	}
 
@@ -195,7 +195,7 @@ internal sealed class DownloadSettings
 	{
 		get
 		{
-			return this.minSize;
+			return this.movedDownColor;
 		}
 	}
 
@@ -203,7 +203,7 @@ internal sealed class DownloadSettings
 	{
 		get
 		{
-			return this.level;
+			return this.notChangedColor;
 		}
 	}
 
@@ -211,7 +211,7 @@ internal sealed class DownloadSettings
 	{
 		get
 		{
-			return this.mode;
+			return this.localReorderColor1;
 		}
 	}
 
@@ -219,7 +219,7 @@ internal sealed class DownloadSettings
 	{
 		get
 		{
-			return this.offset;
+			return this.localReorderColor2;
 		}
 	}
 
@@ -227,7 +227,7 @@ internal sealed class DownloadSettings
 	{
 		get
 		{
-			return this.length;
+			return this.lineNumberColor;
 		}
 	}
 
@@ -235,7 +235,7 @@ internal sealed class DownloadSettings
 	{
 		get
 		{
-			return this.flags;
+			return this.backgroundColor;
 		}
 	}
 
@@ -259,32 +259,32 @@ internal sealed class DownloadSettings
 	/// Takes every value positionally; arguments of the same type, such as the many ints, are easy
 	/// to swap by mistake, so keep call sites in this exact parameter order.
 	/// </summary>
-	public DownloadSettings(string fileName, string localPath, bool isValid, DownloadInfo info, DownloadStatus status, bool isEnabled, int retries, ColorMode options, DownloadHandler handler, bool isCached, int cacheAge, bool isCompressed, bool isPaused, bool isRequired, bool isHidden, int priority, int weight, int maxSize, int minSize, int level, int mode, int offset, int length, int flags, string title, string description)
+	public DownloadSettings(string originalText, string modifiedText, bool showDiffsTogether, DownloadInfo lineNumbering, DownloadStatus outputSpacing, bool lookForMoves, int minAdjacentMatchesForMove, ColorMode algorithmLevel, DownloadHandler compareDirShow, bool showIdenticalParagraphs, int numberLinesOfContext, bool ignoreCase, bool useVerticalFrames, bool useStrikeThru, bool useLineUnder, int deletedColor, int addedColor, int movedUpColor, int movedDownColor, int notChangedColor, int localReorderColor1, int localReorderColor2, int lineNumberColor, int backgroundColor, string title, string description)
 	{
-		this.fileName = fileName;
-		this.localPath = localPath;
-		this.isValid = isValid;
-		this.info = info;
-		this.status = status;
-		this.isEnabled = isEnabled;
-		this.retries = retries;
-		this.options = options;
-		this.handler = handler;
-		this.isCached = isCached;
-		this.cacheAge = cacheAge;
-		this.isCompressed = isCompressed;
-		this.isPaused = isPaused;
-		this.isRequired = isRequired;
-		this.isHidden = isHidden;
-		this.priority = priority;
-		this.weight = weight;
-		this.maxSize = maxSize;
-		this.minSize = minSize;
-		this.level = level;
-		this.mode = mode;
-		this.offset = offset;
-		this.length = length;
-		this.flags = flags;
+		this.originalText = originalText;
+		this.modifiedText = modifiedText;
+		this.showDiffsTogether = showDiffsTogether;
+		this.lineNumbering = lineNumbering;
+		this.outputSpacing = outputSpacing;
+		this.lookForMoves = lookForMoves;
+		this.minAdjacentMatchesForMove = minAdjacentMatchesForMove;
+		this.algorithmLevel = algorithmLevel;
+		this.compareDirShow = compareDirShow;
+		this.showIdenticalParagraphs = showIdenticalParagraphs;
+		this.numberLinesOfContext = numberLinesOfContext;
+		this.ignoreCase = ignoreCase;
+		this.useVerticalFrames = useVerticalFrames;
+		this.useStrikeThru = useStrikeThru;
+		this.useLineUnder = useLineUnder;
+		this.deletedColor = deletedColor;
+		this.addedColor = addedColor;
+		this.movedUpColor = movedUpColor;
+		this.movedDownColor = movedDownColor;
+		this.notChangedColor = notChangedColor;
+		this.localReorderColor1 = localReorderColor1;
+		this.localReorderColor2 = localReorderColor2;
+		this.lineNumberColor = lineNumberColor;
+		this.backgroundColor = backgroundColor;
 		this.title = title;
 		this.description = description;
 	}
