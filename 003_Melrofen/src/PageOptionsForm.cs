@@ -158,13 +158,13 @@ class PageOptionsForm : Form
         }
     }
 
-    public PageOptionsForm(DownloadStatus scope, bool limitEnabled, int limit, ColorMode range, DownloadHandler source, bool pagesEnabled, int pageCount, bool includeHeaders, bool keepOpen)
+    public PageOptionsForm(DownloadStatus outputSpacing, bool lookForMoves, int minAdjacentMatchesForMove, ColorMode algorithmLevel, DownloadHandler compareDirShow, bool showDiffsTogether, int numberLinesOfContext, bool ignoreCase, bool useVerticalFrames)
     {
         this.InitializeComponent();
         this.LocalizeTexts();
         // An enum value outside the listed cases leaves every radio in the group unchecked; the
         // getters then fall through to their last branch.
-        switch (scope)
+        switch (outputSpacing)
         {
             case DownloadStatus.IgnoreNameCase:
                 this.ignoreNameCaseRadio.Checked = true;
@@ -176,7 +176,7 @@ class PageOptionsForm : Form
                 this.ignoreFileExtRadio.Checked = true;
                 break;
         }
-        switch (range)
+        switch (algorithmLevel)
         {
             case ColorMode.GenerateCopyScript:
                 this.generateCopyScriptRadio.Checked = true;
@@ -188,7 +188,7 @@ class PageOptionsForm : Form
                 this.printResultRadio.Checked = true;
                 break;
         }
-        switch (source)
+        switch (compareDirShow)
         {
             case DownloadHandler.Mirror:
                 this.mirrorRadio.Checked = true;
@@ -202,32 +202,32 @@ class PageOptionsForm : Form
         }
         // Both radios are set explicitly so exactly one of the pair ends up checked whichever
         // value comes in.
-        this.compareFileAttrRadio.Checked = pagesEnabled;
-        this.ignoreFileAttrRadio.Checked = !pagesEnabled;
+        this.compareFileAttrRadio.Checked = showDiffsTogether;
+        this.ignoreFileAttrRadio.Checked = !showDiffsTogether;
         // Out-of-range values fall back to 1 rather than being clamped, because assigning a Value
         // outside Minimum..Maximum makes NumericUpDown throw. Range here is 1..1000, so 0 or 5000
         // both become 1.
-        if (((decimal) pageCount <= this.modifyTimeNum.Maximum) && ((decimal) pageCount >= this.modifyTimeNum.Minimum))
+        if (((decimal) numberLinesOfContext <= this.modifyTimeNum.Maximum) && ((decimal) numberLinesOfContext >= this.modifyTimeNum.Minimum))
         {
-            this.modifyTimeNum.Value = (decimal) pageCount;
+            this.modifyTimeNum.Value = (decimal) numberLinesOfContext;
         }
         else
         {
             this.modifyTimeNum.Value = new decimal(1);
         }
-        this.minIgnoreDiffCheck.Checked = limitEnabled;
+        this.minIgnoreDiffCheck.Checked = lookForMoves;
         // Same guard as for modifyTimeNum: Minimum is 1 and Maximum is left at the NumericUpDown
         // default, so 0 or a negative limit is replaced by 1.
-        if (((decimal) limit <= this.minIgnoreDiffNum.Maximum) && ((decimal) limit >= this.minIgnoreDiffNum.Minimum))
+        if (((decimal) minAdjacentMatchesForMove <= this.minIgnoreDiffNum.Maximum) && ((decimal) minAdjacentMatchesForMove >= this.minIgnoreDiffNum.Minimum))
         {
-            this.minIgnoreDiffNum.Value = (decimal) limit;
+            this.minIgnoreDiffNum.Value = (decimal) minAdjacentMatchesForMove;
         }
         else
         {
             this.minIgnoreDiffNum.Value = new decimal(1);
         }
-        this.addModifyTimeCheck.Checked = includeHeaders;
-        this.renameDirFileCheck.Checked = keepOpen;
+        this.addModifyTimeCheck.Checked = ignoreCase;
+        this.renameDirFileCheck.Checked = useVerticalFrames;
         // Called once after every control is set, because the CheckedChanged handlers may have run
         // while the radios and check box were only partly restored.
         this.UpdateIgnoreDiffControls();
@@ -275,25 +275,25 @@ class PageOptionsForm : Form
     /// </summary>
     private void UpdateIgnoreDiffControls()
     {
-        bool flag;
+        bool enabled;
         if (this.ignoreNameCaseRadio.Checked)
         {
-            flag = false;
+            enabled = false;
         }
         else
         {
             if (!this.minIgnoreDiffCheck.Checked)
             {
-                flag = false;
+                enabled = false;
             }
             else
             {
-                flag = true;
+                enabled = true;
             }
         }
-        this.maxIgnoreDiffSizeLabel.Enabled = flag;
-        this.minIgnoreDiffNum.Enabled = flag;
-        this.minIgnoreDiffLabel.Enabled = flag;
+        this.maxIgnoreDiffSizeLabel.Enabled = enabled;
+        this.minIgnoreDiffNum.Enabled = enabled;
+        this.minIgnoreDiffLabel.Enabled = enabled;
     }
 
     /// <summary>
