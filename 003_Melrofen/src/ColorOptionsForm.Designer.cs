@@ -24,21 +24,21 @@ internal class ColorOptionsForm : System.Windows.Forms.Form
 	private System.Windows.Forms.Label fourthBackColorLabel;
 	private System.Windows.Forms.Button fourthBackColorButton;
 
-	public ColorOptionsForm(bool firstOptionChecked, bool secondOptionChecked, int firstForeColor, int secondForeColor, int thirdForeColor, int fourthForeColor, int fifthForeColor, int firstBackColor, int secondBackColor, int thirdBackColor, int fourthBackColor)
+	public ColorOptionsForm(bool useStrikeThru, bool useLineUnder, int deletedColor, int addedColor, int movedUpColor, int movedDownColor, int notChangedColor, int localReorderColor1, int localReorderColor2, int lineNumberColor, int backgroundColor)
 	{
 		InitializeComponent();
 		ApplyTexts();
-		firstOptionCheckBox.Checked = firstOptionChecked;
-		secondOptionCheckBox.Checked = secondOptionChecked;
-		SetForeColor(firstForeColorLabel, firstForeColor);
-		SetForeColor(secondForeColorLabel, secondForeColor);
-		SetForeColor(thirdForeColorLabel, thirdForeColor);
-		SetForeColor(fourthForeColorLabel, fourthForeColor);
-		SetForeColor(fifthForeColorLabel, fifthForeColor);
-		SetBackColor(firstBackColorLabel, firstBackColor);
-		SetBackColor(secondBackColorLabel, secondBackColor);
-		SetBackColor(thirdBackColorLabel, thirdBackColor);
-		SetBackColor(fourthBackColorLabel, fourthBackColor);
+		firstOptionCheckBox.Checked = useStrikeThru;
+		secondOptionCheckBox.Checked = useLineUnder;
+		SetForeColor(firstForeColorLabel, deletedColor);
+		SetForeColor(secondForeColorLabel, addedColor);
+		SetForeColor(thirdForeColorLabel, movedUpColor);
+		SetForeColor(fourthForeColorLabel, movedDownColor);
+		SetForeColor(fifthForeColorLabel, notChangedColor);
+		SetBackColor(firstBackColorLabel, localReorderColor1);
+		SetBackColor(secondBackColorLabel, localReorderColor2);
+		SetBackColor(thirdBackColorLabel, lineNumberColor);
+		SetBackColor(fourthBackColorLabel, backgroundColor);
 	}
 
 	public bool FirstOptionChecked => firstOptionCheckBox.Checked;
@@ -343,33 +343,33 @@ internal class ColorOptionsForm : System.Windows.Forms.Form
 		fourthBackColorButton.UseVisualStyleBackColor = true;
 		fourthBackColorButton.Click += new System.EventHandler(fourthBackColorButton_Click);
 
-		AcceptButton = (System.Windows.Forms.IButtonControl)okButton;
+		AcceptButton = okButton;
 		this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
 		this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-		CancelButton = (System.Windows.Forms.IButtonControl)cancelButton;
+		CancelButton = cancelButton;
 		ClientSize = new System.Drawing.Size(321, 413);
-		this.Controls.Add((System.Windows.Forms.Control)fourthBackColorButton);
-		this.Controls.Add((System.Windows.Forms.Control)fourthBackColorLabel);
-		this.Controls.Add((System.Windows.Forms.Control)thirdBackColorButton);
-		this.Controls.Add((System.Windows.Forms.Control)thirdBackColorLabel);
-		this.Controls.Add((System.Windows.Forms.Control)secondBackColorButton);
-		this.Controls.Add((System.Windows.Forms.Control)secondBackColorLabel);
-		this.Controls.Add((System.Windows.Forms.Control)firstBackColorButton);
-		this.Controls.Add((System.Windows.Forms.Control)firstBackColorLabel);
-		this.Controls.Add((System.Windows.Forms.Control)cancelButton);
-		this.Controls.Add((System.Windows.Forms.Control)okButton);
-		this.Controls.Add((System.Windows.Forms.Control)fifthForeColorButton);
-		this.Controls.Add((System.Windows.Forms.Control)fifthForeColorLabel);
-		this.Controls.Add((System.Windows.Forms.Control)fourthForeColorButton);
-		this.Controls.Add((System.Windows.Forms.Control)fourthForeColorLabel);
-		this.Controls.Add((System.Windows.Forms.Control)thirdForeColorButton);
-		this.Controls.Add((System.Windows.Forms.Control)thirdForeColorLabel);
-		this.Controls.Add((System.Windows.Forms.Control)secondForeColorButton);
-		this.Controls.Add((System.Windows.Forms.Control)secondForeColorLabel);
-		this.Controls.Add((System.Windows.Forms.Control)firstForeColorButton);
-		this.Controls.Add((System.Windows.Forms.Control)firstForeColorLabel);
-		this.Controls.Add((System.Windows.Forms.Control)secondOptionCheckBox);
-		this.Controls.Add((System.Windows.Forms.Control)firstOptionCheckBox);
+		this.Controls.Add(fourthBackColorButton);
+		this.Controls.Add(fourthBackColorLabel);
+		this.Controls.Add(thirdBackColorButton);
+		this.Controls.Add(thirdBackColorLabel);
+		this.Controls.Add(secondBackColorButton);
+		this.Controls.Add(secondBackColorLabel);
+		this.Controls.Add(firstBackColorButton);
+		this.Controls.Add(firstBackColorLabel);
+		this.Controls.Add(cancelButton);
+		this.Controls.Add(okButton);
+		this.Controls.Add(fifthForeColorButton);
+		this.Controls.Add(fifthForeColorLabel);
+		this.Controls.Add(fourthForeColorButton);
+		this.Controls.Add(fourthForeColorLabel);
+		this.Controls.Add(thirdForeColorButton);
+		this.Controls.Add(thirdForeColorLabel);
+		this.Controls.Add(secondForeColorButton);
+		this.Controls.Add(secondForeColorLabel);
+		this.Controls.Add(firstForeColorButton);
+		this.Controls.Add(firstForeColorLabel);
+		this.Controls.Add(secondOptionCheckBox);
+		this.Controls.Add(firstOptionCheckBox);
 		FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
 		Icon = (System.Drawing.Icon)resources.GetObject(ResourceText.GetString(20037));
 		MaximizeBox = false;
