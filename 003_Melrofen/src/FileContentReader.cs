@@ -97,9 +97,7 @@ internal static class FileContentReader
     public static FileStream OpenFileStream(string filePath)
     {
         // DevNote: 50k buffer.
-        FileStream fs = new FileStream(filePath, FileMode.Open, FileAccess.Read, FileShare.Read, 51200);
-
-        return fs;
+        return new FileStream(filePath, FileMode.Open, FileAccess.Read, FileShare.Read, 51200);
     }
 
     /// <summary>
@@ -118,9 +116,7 @@ internal static class FileContentReader
 
         // The true argument makes StreamReader look for a byte order mark and pick the encoding
         // from it, falling back to UTF-8 when none is found.
-        StreamReader sr = new StreamReader(fs, true);
-
-        return sr;
+        return new StreamReader(fs, true);
     }
 
     /// <summary>
