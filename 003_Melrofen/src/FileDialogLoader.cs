@@ -12,7 +12,7 @@ internal sealed class FileDialogLoader
 	/// Shows the open dialog and loads the chosen file into the editor. Returns true only when a
 	/// file was chosen and loaded; any exception is reported and yields false.
 	/// </summary>
-	public static bool ShowOpenDialogAndLoad(RichTextBox editor, bool isFirst)
+	public static bool ShowOpenDialogAndLoad(RichTextBox editor, bool forOriginal)
 	{
 		string fileName = "";
 		bool loaded = false;
@@ -21,7 +21,7 @@ internal sealed class FileDialogLoader
 		{
 			dialog = new OpenFileDialog();
 			dialog.Filter = ResourceText.GetString(56816);
-			dialog.Title = isFirst ? StringTable.PassThrough(StringTable.Text036) : StringTable.PassThrough(StringTable.Text037);
+			dialog.Title = forOriginal ? StringTable.PassThrough(StringTable.Text036) : StringTable.PassThrough(StringTable.Text037);
 			if (dialog.ShowDialog() == DialogResult.OK)
 			{
 				fileName = dialog.FileName;
