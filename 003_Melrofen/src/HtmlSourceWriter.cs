@@ -21,13 +21,13 @@ internal sealed class HtmlSourceWriter {
     private const string NumberedRowEnd = "</td></tr>";
     private readonly string blockHeader;
     private readonly string blockLabelFormat;
-    private bool isCss;
+    private bool isComposite;
     private DownloadSettings palette;
     private char[] original;
     private char[] modified;
-    private StreamWriter htmlFSPrimary;
-    private StreamWriter htmlFSSecondary;
-    private StreamWriter htmlFSCommon;
+    private StreamWriter compositeWriter;
+    private StreamWriter originalWriter;
+    private StreamWriter modifiedWriter;
     private NodeCollection insVS;
     private NodeCollection delVS;
     private SegmentList modI;
@@ -47,25 +47,25 @@ internal sealed class HtmlSourceWriter {
     private string modifiedInsertedFill;
     private string evenRowFill;
     private string oddRowFill;
-    private bool primaryEvenRow;
-    private bool secondaryEvenRow;
-    private bool commonEvenRow;
+    private bool compositeEvenRow;
+    private bool originalEvenRow;
+    private bool modifiedEvenRow;
     private bool appendLineMarker;
-    private bool primarySectionOpen;
-    private bool secondarySectionOpen;
-    private bool commonSectionOpen;
-    private int primaryTrail;
-    private int secondaryTrail;
-    private int commonTrail;
-    private bool primaryTableOpen;
-    private bool secondaryTableOpen;
-    private bool commonTableOpen;
-    private bool primaryBlockOpen;
-    private bool secondaryBlockOpen;
-    private bool commonBlockOpen;
-    private bool primaryAnchorAdded;
-    private bool secondaryAnchorAdded;
-    private bool commonAnchorAdded;
+    private bool compositeSectionOpen;
+    private bool originalSectionOpen;
+    private bool modifiedSectionOpen;
+    private int compositeTrail;
+    private int originalTrail;
+    private int modifiedTrail;
+    private bool compositeTableOpen;
+    private bool originalTableOpen;
+    private bool modifiedTableOpen;
+    private bool compositeBlockOpen;
+    private bool originalBlockOpen;
+    private bool modifiedBlockOpen;
+    private bool compositeAnchorAdded;
+    private bool originalAnchorAdded;
+    private bool modifiedAnchorAdded;
     private string sectionStart;
     private string sectionEnd;
     private int vsCounter;
@@ -77,9 +77,9 @@ internal sealed class HtmlSourceWriter {
     public HtmlSourceWriter(DownloadSettings palette_in,
         char[] original_in,
         char[] modified_in,
-        StreamWriter html_out_primary,
-        StreamWriter html_out_secondary,
-        StreamWriter html_out_common,
+        StreamWriter compositeWriter,
+        StreamWriter originalWriter,
+        StreamWriter modifiedWriter,
         NodeCollection ins_vs,
         NodeCollection del_vs,
         SegmentList modI,
@@ -89,12 +89,12 @@ internal sealed class HtmlSourceWriter {
         List<int> vsIXs,
         DownloadStatus incFixedRend
     ) {
-        primaryEvenRow = true;
-        secondaryEvenRow = true;
-        commonEvenRow = true;
+        compositeEvenRow = true;
+        originalEvenRow = true;
+        modifiedEvenRow = true;
         this.palette = palette_in;
 
-        this.isCss = palette_in.IsValid;
+        this.isComposite = palette_in.IsValid;
 
         this.original = original_in;
         this.modified = modified_in;
@@ -109,9 +109,9 @@ internal sealed class HtmlSourceWriter {
         this.vsIXs = vsIXs;
         this.incFixedRend = incFixedRend;
 
-        this.htmlFSPrimary = html_out_primary;
-        this.htmlFSSecondary = html_out_secondary;
-        this.htmlFSCommon = html_out_common;
+        this.compositeWriter = compositeWriter;
+        this.originalWriter = originalWriter;
+        this.modifiedWriter = modifiedWriter;
 
         // The line marker is suppressed when the palette status is IgnoreWhitespace.
         this.appendLineMarker = palette_in.Status != DownloadStatus.IgnoreWhitespace;
@@ -232,66 +232,66 @@ internal sealed class HtmlSourceWriter {
         if (!useTables)
             return;
 
-        if (primaryTableOpen) {
-            htmlFSPrimary.WriteLine(ResourceText.bxq(28793));
-            primaryTableOpen = false;
+        if (compositeTableOpen) {
+            compositeWriter.WriteLine(ResourceText.bxq(28793));
+            compositeTableOpen = false;
         }
-        if (secondaryTableOpen) {
-            htmlFSSecondary.WriteLine(ResourceText.bxq(28793));
-            secondaryTableOpen = false;
+        if (originalTableOpen) {
+            originalWriter.WriteLine(ResourceText.bxq(28793));
+            originalTableOpen = false;
         }
-        if (commonTableOpen) {
-            htmlFSCommon.WriteLine(ResourceText.bxq(28793));
-            commonTableOpen = false;
+        if (modifiedTableOpen) {
+            modifiedWriter.WriteLine(ResourceText.bxq(28793));
+            modifiedTableOpen = false;
         }
     }
 
     /// <summary>
-    /// Ends the current section. In isCss mode everything shares the primary stream, so page is
-    /// ignored. Otherwise only the stream for the given page is closed. The trail is written before
+    /// Ends the current section. In composite mode everything shares the composite stream, so page
+    /// is ignored. Otherwise only the stream for the given page is closed. The trail is written before
     /// sectionEnd.
     /// </summary>
     public void WriteSegment(ReportPage page) {
-        if (isCss) {
-            if (primarySectionOpen) {
-                WriteTrail(htmlFSPrimary, primaryTrail);
-                htmlFSPrimary.WriteLine(sectionEnd);
-                primarySectionOpen = false;
+        if (isComposite) {
+            if (compositeSectionOpen) {
+                WriteTrail(compositeWriter, compositeTrail);
+                compositeWriter.WriteLine(sectionEnd);
+                compositeSectionOpen = false;
                 // The trail is reset so a later section does not repeat it.
-                primaryTrail = 0;
+                compositeTrail = 0;
             }
-            if (useTables && primaryBlockOpen) {
-                htmlFSPrimary.WriteLine(ResourceText.bxq(28784));
-                primaryBlockOpen = false;
+            if (useTables && compositeBlockOpen) {
+                compositeWriter.WriteLine(ResourceText.bxq(28784));
+                compositeBlockOpen = false;
             }
-            primaryAnchorAdded = false;
+            compositeAnchorAdded = false;
             return;
         }
 
-        if (page == ReportPage.Original && secondarySectionOpen) {
-            WriteTrail(htmlFSSecondary, secondaryTrail);
-            htmlFSSecondary.WriteLine(sectionEnd);
-            secondarySectionOpen = false;
-            secondaryTrail = 0;
+        if (page == ReportPage.Original && originalSectionOpen) {
+            WriteTrail(originalWriter, originalTrail);
+            originalWriter.WriteLine(sectionEnd);
+            originalSectionOpen = false;
+            originalTrail = 0;
         }
-        if (page == ReportPage.Modified && commonSectionOpen) {
-            WriteTrail(htmlFSCommon, commonTrail);
-            htmlFSCommon.WriteLine(sectionEnd);
-            commonSectionOpen = false;
-            commonTrail = 0;
+        if (page == ReportPage.Modified && modifiedSectionOpen) {
+            WriteTrail(modifiedWriter, modifiedTrail);
+            modifiedWriter.WriteLine(sectionEnd);
+            modifiedSectionOpen = false;
+            modifiedTrail = 0;
         }
-        if (useTables && secondaryBlockOpen && page == ReportPage.Original) {
-            htmlFSSecondary.WriteLine(ResourceText.bxq(28784));
-            secondaryBlockOpen = false;
+        if (useTables && originalBlockOpen && page == ReportPage.Original) {
+            originalWriter.WriteLine(ResourceText.bxq(28784));
+            originalBlockOpen = false;
         }
-        if (useTables && commonBlockOpen && page == ReportPage.Modified) {
-            htmlFSCommon.WriteLine(ResourceText.bxq(28784));
-            commonBlockOpen = false;
+        if (useTables && modifiedBlockOpen && page == ReportPage.Modified) {
+            modifiedWriter.WriteLine(ResourceText.bxq(28784));
+            modifiedBlockOpen = false;
         }
         if (page == ReportPage.Original)
-            secondaryAnchorAdded = false;
+            originalAnchorAdded = false;
         if (page == ReportPage.Modified)
-            commonAnchorAdded = false;
+            modifiedAnchorAdded = false;
     }
 
     /// <summary>
@@ -323,8 +323,8 @@ internal sealed class HtmlSourceWriter {
     }
 
     /// <summary>
-    /// Writes one token of one side. When isCss is set, both sides go to the primary stream.
-    /// Otherwise Original goes to the secondary stream and Modified to the common one. The section
+    /// Writes one token of one side. When isComposite is set, both sides go to the composite stream.
+    /// Otherwise Original goes to the original stream and Modified to the modified one. The section
     /// opened here stays open across calls until WriteSegment closes it.
     /// </summary>
     public void WriteToken(TextRange range, ReportPage page) {
@@ -342,7 +342,7 @@ internal sealed class HtmlSourceWriter {
 
         StreamWriter writer;
         string fill = ResourceText.bxq(28691);
-        if (isCss) {
+        if (isComposite) {
             // On the shared stream, an unchanged passage is written only once, from the Original
             // side. So an unchanged Modified token returns before it opens a table, block or
             // section.
@@ -350,28 +350,28 @@ internal sealed class HtmlSourceWriter {
             if (unchanged && page == ReportPage.Modified)
                 return;
 
-            writer = htmlFSPrimary;
-            if (useTables && !primaryTableOpen) {
+            writer = compositeWriter;
+            if (useTables && !compositeTableOpen) {
                 writer.WriteLine(ResourceText.bxq(28781));
-                primaryTableOpen = true;
+                compositeTableOpen = true;
             }
-            if (useTables && !primaryBlockOpen) {
+            if (useTables && !compositeBlockOpen) {
                 writer.WriteLine(blockHeader);
-                primaryBlockOpen = true;
+                compositeBlockOpen = true;
             }
             // Only the first anchored token of a section is recorded in vsIXs. The flag is cleared
             // again when WriteSegment closes the section.
-            if (!primaryAnchorAdded && anchor != -1) {
+            if (!compositeAnchorAdded && anchor != -1) {
                 vsIXs.Add(anchor);
-                primaryAnchorAdded = true;
+                compositeAnchorAdded = true;
             }
             // The segment's KeyText is read when the section opens and kept in the trail field.
             // WriteTrail only uses it when the section closes.
-            if (!primarySectionOpen) {
+            if (!compositeSectionOpen) {
                 writer.WriteLine(sectionStart);
-                primarySectionOpen = true;
+                compositeSectionOpen = true;
                 TextSegment segment = FindSegment(range, page);
-                primaryTrail = segment.KeyText;
+                compositeTrail = segment.KeyText;
                 if (segment.SpanLength > 0)
                     CharClassifier.bme(writer, text, segment.Start, segment.SpanLength);
             }
@@ -379,60 +379,60 @@ internal sealed class HtmlSourceWriter {
             // stripe. The flags start true, so the first active row on each stream gets
             // evenRowFill.
             if (active) {
-                fill = primaryEvenRow ? evenRowFill : oddRowFill;
-                primaryEvenRow = !primaryEvenRow;
+                fill = compositeEvenRow ? evenRowFill : oddRowFill;
+                compositeEvenRow = !compositeEvenRow;
             }
         } else if (page == ReportPage.Original) {
-            writer = htmlFSSecondary;
-            if (useTables && !secondaryTableOpen) {
+            writer = originalWriter;
+            if (useTables && !originalTableOpen) {
                 writer.WriteLine(ResourceText.bxq(28781));
-                secondaryTableOpen = true;
+                originalTableOpen = true;
             }
-            if (useTables && !secondaryBlockOpen) {
+            if (useTables && !originalBlockOpen) {
                 writer.WriteLine(blockHeader);
-                secondaryBlockOpen = true;
+                originalBlockOpen = true;
             }
-            if (!secondaryAnchorAdded && anchor != -1) {
+            if (!originalAnchorAdded && anchor != -1) {
                 vsIXs.Add(anchor);
-                secondaryAnchorAdded = true;
+                originalAnchorAdded = true;
             }
-            if (!secondarySectionOpen) {
+            if (!originalSectionOpen) {
                 writer.WriteLine(sectionStart);
-                secondarySectionOpen = true;
+                originalSectionOpen = true;
                 TextSegment segment = FindSegment(range, page);
-                secondaryTrail = segment.KeyText;
+                originalTrail = segment.KeyText;
                 if (segment.SpanLength > 0)
                     CharClassifier.bme(writer, text, segment.Start, segment.SpanLength);
             }
             if (active) {
-                fill = secondaryEvenRow ? evenRowFill : oddRowFill;
-                secondaryEvenRow = !secondaryEvenRow;
+                fill = originalEvenRow ? evenRowFill : oddRowFill;
+                originalEvenRow = !originalEvenRow;
             }
         } else {
-            writer = htmlFSCommon;
-            if (useTables && !commonTableOpen) {
+            writer = modifiedWriter;
+            if (useTables && !modifiedTableOpen) {
                 writer.WriteLine(ResourceText.bxq(28781));
-                commonTableOpen = true;
+                modifiedTableOpen = true;
             }
-            if (useTables && !commonBlockOpen) {
+            if (useTables && !modifiedBlockOpen) {
                 writer.WriteLine(blockHeader);
-                commonBlockOpen = true;
+                modifiedBlockOpen = true;
             }
-            if (!commonAnchorAdded && anchor != -1) {
+            if (!modifiedAnchorAdded && anchor != -1) {
                 vsIXs.Add(anchor);
-                commonAnchorAdded = true;
+                modifiedAnchorAdded = true;
             }
-            if (!commonSectionOpen) {
+            if (!modifiedSectionOpen) {
                 writer.WriteLine(sectionStart);
-                commonSectionOpen = true;
+                modifiedSectionOpen = true;
                 TextSegment segment = FindSegment(range, page);
-                commonTrail = segment.KeyText;
+                modifiedTrail = segment.KeyText;
                 if (segment.SpanLength > 0)
                     CharClassifier.bme(writer, text, segment.Start, segment.SpanLength);
             }
             if (active) {
-                fill = commonEvenRow ? evenRowFill : oddRowFill;
-                commonEvenRow = !commonEvenRow;
+                fill = modifiedEvenRow ? evenRowFill : oddRowFill;
+                modifiedEvenRow = !modifiedEvenRow;
             }
         }
 
@@ -487,12 +487,12 @@ internal sealed class HtmlSourceWriter {
 
         StreamWriter writer;
         // The table is opened before the early return, so a skipped block can still open the table
-        // on the primary stream.
-        if (isCss) {
-            writer = htmlFSPrimary;
-            if (useTables && !primaryTableOpen) {
+        // on the composite stream.
+        if (isComposite) {
+            writer = compositeWriter;
+            if (useTables && !compositeTableOpen) {
                 writer.WriteLine(ResourceText.bxq(28692));
-                primaryTableOpen = true;
+                compositeTableOpen = true;
             }
 
             bool unchanged = handler == LineHandler.Unchanged;
@@ -516,14 +516,14 @@ internal sealed class HtmlSourceWriter {
                 writer.WriteLine(label);
             }
         } else {
-            writer = page == ReportPage.Original ? htmlFSSecondary : htmlFSCommon;
-            if (useTables && !secondaryTableOpen && page == ReportPage.Original) {
+            writer = page == ReportPage.Original ? originalWriter : modifiedWriter;
+            if (useTables && !originalTableOpen && page == ReportPage.Original) {
                 writer.WriteLine(ResourceText.bxq(28692));
-                secondaryTableOpen = true;
+                originalTableOpen = true;
             }
-            if (useTables && !commonTableOpen && page == ReportPage.Modified) {
+            if (useTables && !modifiedTableOpen && page == ReportPage.Modified) {
                 writer.WriteLine(ResourceText.bxq(28692));
-                commonTableOpen = true;
+                modifiedTableOpen = true;
             }
             if (useTables)
                 writer.WriteLine(string.Format(blockLabelFormat, segment.Level.ToString()));
