@@ -28,10 +28,10 @@ internal sealed class HtmlSourceWriter {
     private StreamWriter compositeWriter;
     private StreamWriter originalWriter;
     private StreamWriter modifiedWriter;
-    private NodeCollection insVS;
-    private NodeCollection delVS;
-    private SegmentList modI;
-    private SegmentList modD;
+    private NodeCollection originalNodes;
+    private NodeCollection modifiedNodes;
+    private SegmentList originalSegments;
+    private SegmentList modifiedSegments;
     private string originalLineStyle;
     private string modifiedLineStyle;
     private string originalDeletedStyle;
@@ -80,10 +80,10 @@ internal sealed class HtmlSourceWriter {
         StreamWriter compositeWriter,
         StreamWriter originalWriter,
         StreamWriter modifiedWriter,
-        NodeCollection ins_vs,
-        NodeCollection del_vs,
-        SegmentList modI,
-        SegmentList modD,
+        NodeCollection originalNodes,
+        NodeCollection modifiedNodes,
+        SegmentList originalSegments,
+        SegmentList modifiedSegments,
         bool via_file_io,
         List<ReportPage> dnPairs,
         List<int> vsIXs,
@@ -99,11 +99,11 @@ internal sealed class HtmlSourceWriter {
         this.original = original_in;
         this.modified = modified_in;
 
-        this.insVS = ins_vs;
-        this.delVS = del_vs;
+        this.originalNodes = originalNodes;
+        this.modifiedNodes = modifiedNodes;
 
-        this.modI = modI;
-        this.modD = modD;
+        this.originalSegments = originalSegments;
+        this.modifiedSegments = modifiedSegments;
 
         this.lDNPs = dnPairs;
         this.vsIXs = vsIXs;
@@ -295,16 +295,16 @@ internal sealed class HtmlSourceWriter {
     }
 
     /// <summary>
-    /// Uses range.Offset to find the span on the range's own side: insVS for Original, delVS for
-    /// Modified.
+    /// Uses range.Offset to find the span on the range's own side: originalNodes for Original,
+    /// modifiedNodes for Modified.
     /// </summary>
     private TextSegment FindSegment(TextRange range, ReportPage page) {
         int index = range.Offset;
         TextSpan span;
         if (page == ReportPage.Original)
-            span = insVS[index];
+            span = originalNodes[index];
         else
-            span = delVS[index];
+            span = modifiedNodes[index];
         return span.Context;
     }
 
@@ -558,18 +558,18 @@ internal sealed class HtmlSourceWriter {
     }
 
     /// <summary>
-    /// Counterpart lookups index by range.Position into the opposite side's collection: delVS for
-    /// Original, insVS for Modified.
+    /// Counterpart lookups index by range.Position into the opposite side's collection:
+    /// modifiedNodes for Original, originalNodes for Modified.
     /// </summary>
     private TextRange ModifiedRangeAt(TextRange range) {
         int index = range.Position;
-        TextSpan span = delVS[index];
+        TextSpan span = modifiedNodes[index];
         return span.Target;
     }
 
     private TextRange OriginalRangeAt(TextRange range) {
         int index = range.Position;
-        TextSpan span = insVS[index];
+        TextSpan span = originalNodes[index];
         return span.Target;
     }
 
@@ -580,17 +580,17 @@ internal sealed class HtmlSourceWriter {
     }
 
     /// <summary>
-    /// Segment counterparts are found by Rank: modI gives the Original segment and modD the
-    /// Modified one.
+    /// Segment counterparts are found by Rank: originalSegments gives the Original segment and
+    /// modifiedSegments the Modified one.
     /// </summary>
     private TextSegment OriginalSegmentAt(TextSegment segment) {
         int index = segment.Rank;
-        return modI[index];
+        return originalSegments[index];
     }
 
     private TextSegment ModifiedSegmentAt(TextSegment segment) {
         int index = segment.Rank;
-        return modD[index];
+        return modifiedSegments[index];
     }
 
     private ReportPage Opposite(ReportPage page) {
@@ -605,8 +605,8 @@ internal sealed class HtmlSourceWriter {
     /// this edge.
     /// </summary>
     private bool NeighboursAligned(TextRange range, ReportPage page) {
-        NodeCollection current = page == ReportPage.Original ? insVS : delVS;
-        NodeCollection opposite = page == ReportPage.Original ? delVS : insVS;
+        NodeCollection current = page == ReportPage.Original ? originalNodes : modifiedNodes;
+        NodeCollection opposite = page == ReportPage.Original ? modifiedNodes : originalNodes;
 
         int index = range.Offset;
         // The first span has no predecessor, so only the following side is checked.
