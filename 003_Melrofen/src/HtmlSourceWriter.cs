@@ -68,11 +68,11 @@ internal sealed class HtmlSourceWriter {
     private bool modifiedAnchorAdded;
     private string sectionStart;
     private string sectionEnd;
-    private int vsCounter;
-    private List<ReportPage> lDNPs;
+    private int nextAnchor;
+    private List<ReportPage> anchorPages;
     private bool useTables;
-    private List<int> vsIXs;
-    private DownloadStatus incFixedRend;
+    private List<int> sectionAnchors;
+    private DownloadStatus status;
 
     public HtmlSourceWriter(DownloadSettings palette_in,
         char[] original_in,
@@ -85,9 +85,9 @@ internal sealed class HtmlSourceWriter {
         SegmentList originalSegments,
         SegmentList modifiedSegments,
         bool via_file_io,
-        List<ReportPage> dnPairs,
-        List<int> vsIXs,
-        DownloadStatus incFixedRend
+        List<ReportPage> anchorPages,
+        List<int> sectionAnchors,
+        DownloadStatus status
     ) {
         compositeEvenRow = true;
         originalEvenRow = true;
@@ -105,9 +105,9 @@ internal sealed class HtmlSourceWriter {
         this.originalSegments = originalSegments;
         this.modifiedSegments = modifiedSegments;
 
-        this.lDNPs = dnPairs;
-        this.vsIXs = vsIXs;
-        this.incFixedRend = incFixedRend;
+        this.anchorPages = anchorPages;
+        this.sectionAnchors = sectionAnchors;
+        this.status = status;
 
         this.compositeWriter = compositeWriter;
         this.originalWriter = originalWriter;
@@ -335,7 +335,7 @@ internal sealed class HtmlSourceWriter {
         string prefix;
         int anchor;
         bool whitespaceOnly = false;
-        if (incFixedRend == DownloadStatus.IgnoreWhitespace)
+        if (status == DownloadStatus.IgnoreWhitespace)
             whitespaceOnly = IsWhitespaceOnly(range, text);
 
         string style = GetStyle(page, source, handler, range, null, out prefix, out anchor, whitespaceOnly);
@@ -359,10 +359,10 @@ internal sealed class HtmlSourceWriter {
                 writer.WriteLine(blockHeader);
                 compositeBlockOpen = true;
             }
-            // Only the first anchored token of a section is recorded in vsIXs. The flag is cleared
-            // again when WriteSegment closes the section.
+            // Only the first anchored token of a section is recorded in sectionAnchors. The flag is
+            // cleared again when WriteSegment closes the section.
             if (!compositeAnchorAdded && anchor != -1) {
-                vsIXs.Add(anchor);
+                sectionAnchors.Add(anchor);
                 compositeAnchorAdded = true;
             }
             // The segment's KeyText is read when the section opens and kept in the trail field.
@@ -393,7 +393,7 @@ internal sealed class HtmlSourceWriter {
                 originalBlockOpen = true;
             }
             if (!originalAnchorAdded && anchor != -1) {
-                vsIXs.Add(anchor);
+                sectionAnchors.Add(anchor);
                 originalAnchorAdded = true;
             }
             if (!originalSectionOpen) {
@@ -419,7 +419,7 @@ internal sealed class HtmlSourceWriter {
                 modifiedBlockOpen = true;
             }
             if (!modifiedAnchorAdded && anchor != -1) {
-                vsIXs.Add(anchor);
+                sectionAnchors.Add(anchor);
                 modifiedAnchorAdded = true;
             }
             if (!modifiedSectionOpen) {
@@ -483,7 +483,7 @@ internal sealed class HtmlSourceWriter {
         // The anchor is recorded before the unchanged-Modified return below. So even a block that
         // is skipped on the shared stream can add its anchor.
         if (addAnchor && anchor != -1)
-            vsIXs.Add(anchor);
+            sectionAnchors.Add(anchor);
 
         StreamWriter writer;
         // The table is opened before the early return, so a skipped block can still open the table
@@ -666,19 +666,19 @@ internal sealed class HtmlSourceWriter {
         if (!highlighted)
             return style;
 
-        // An unpaired change takes one number and adds one page entry to lDNPs. This keeps lDNPs
-        // in step with vsCounter, one entry per number handed out.
+        // An unpaired change takes one number and adds one page entry to anchorPages. This keeps
+        // anchorPages in step with nextAnchor, one entry per number handed out.
         if (!needsPair) {
-            lDNPs.Add(page);
-            anchor = vsCounter;
-            prefix = string.Format(ResourceText.bxq(28719), vsCounter++);
+            anchorPages.Add(page);
+            anchor = nextAnchor;
+            prefix = string.Format(ResourceText.bxq(28719), nextAnchor++);
             return style;
         }
 
-        // For a paired change, whichever side is rendered first takes both numbers. With vsCounter
+        // For a paired change, whichever side is rendered first takes both numbers. With nextAnchor
         // at 4, this side gets 4, the counterpart's Anchor gets 5, and the counter moves to 6.
         // When the counterpart is rendered later, its Anchor is no longer -1, so it reuses 5 and
-        // adds nothing to lDNPs.
+        // adds nothing to anchorPages.
         if (range != null) {
             int rangeAnchor = range.Anchor;
             if (rangeAnchor != -1) {
@@ -689,11 +689,11 @@ internal sealed class HtmlSourceWriter {
             ReportPage other = Opposite(page);
             // The order must match the numbers: this page belongs to the first number and the
             // other page to the second.
-            lDNPs.Add(page);
-            lDNPs.Add(other);
-            anchor = vsCounter;
-            prefix = string.Format(ResourceText.bxq(28719), vsCounter++);
-            GetCounterpart(range, page).Anchor = vsCounter++;
+            anchorPages.Add(page);
+            anchorPages.Add(other);
+            anchor = nextAnchor;
+            prefix = string.Format(ResourceText.bxq(28719), nextAnchor++);
+            GetCounterpart(range, page).Anchor = nextAnchor++;
             return style;
         }
 
@@ -706,11 +706,11 @@ internal sealed class HtmlSourceWriter {
             return style;
         }
         ReportPage otherPage = Opposite(page);
-        lDNPs.Add(page);
-        lDNPs.Add(otherPage);
-        anchor = vsCounter;
-        prefix = string.Format(ResourceText.bxq(28719), vsCounter++);
-        GetCounterpartSegment(segment, page).Shift = vsCounter++;
+        anchorPages.Add(page);
+        anchorPages.Add(otherPage);
+        anchor = nextAnchor;
+        prefix = string.Format(ResourceText.bxq(28719), nextAnchor++);
+        GetCounterpartSegment(segment, page).Shift = nextAnchor++;
         return style;
     }
 
