@@ -74,9 +74,9 @@ internal sealed class HtmlSourceWriter {
     private List<int> sectionAnchors;
     private DownloadStatus status;
 
-    public HtmlSourceWriter(DownloadSettings palette_in,
-        char[] original_in,
-        char[] modified_in,
+    public HtmlSourceWriter(DownloadSettings palette,
+        char[] original,
+        char[] modified,
         StreamWriter compositeWriter,
         StreamWriter originalWriter,
         StreamWriter modifiedWriter,
@@ -84,7 +84,7 @@ internal sealed class HtmlSourceWriter {
         NodeCollection modifiedNodes,
         SegmentList originalSegments,
         SegmentList modifiedSegments,
-        bool via_file_io,
+        bool toFile,
         List<ReportPage> anchorPages,
         List<int> sectionAnchors,
         DownloadStatus status
@@ -92,12 +92,12 @@ internal sealed class HtmlSourceWriter {
         compositeEvenRow = true;
         originalEvenRow = true;
         modifiedEvenRow = true;
-        this.palette = palette_in;
+        this.palette = palette;
 
-        this.isComposite = palette_in.IsValid;
+        this.isComposite = palette.IsValid;
 
-        this.original = original_in;
-        this.modified = modified_in;
+        this.original = original;
+        this.modified = modified;
 
         this.originalNodes = originalNodes;
         this.modifiedNodes = modifiedNodes;
@@ -114,17 +114,17 @@ internal sealed class HtmlSourceWriter {
         this.modifiedWriter = modifiedWriter;
 
         // The line marker is suppressed when the palette status is IgnoreWhitespace.
-        this.appendLineMarker = palette_in.Status != DownloadStatus.IgnoreWhitespace;
+        this.appendLineMarker = palette.Status != DownloadStatus.IgnoreWhitespace;
 
-        // Always and Never force the section wrappers. Otherwise the choice follows via_file_io,
+        // Always and Never force the section wrappers. Otherwise the choice follows toFile,
         // where file output gets an empty sectionStart like Never.
-        if (palette_in.Options == ColorMode.Always) {
+        if (palette.Options == ColorMode.Always) {
             this.sectionStart = ResourceText.bxq(29110);
             this.sectionEnd = ResourceText.bxq(29098);
-        } else if (palette_in.Options == ColorMode.Never) {
+        } else if (palette.Options == ColorMode.Never) {
             this.sectionStart = "";
             this.sectionEnd = ResourceText.bxq(29101);
-        } else if (via_file_io) {
+        } else if (toFile) {
             this.sectionStart = "";
             this.sectionEnd = ResourceText.bxq(29101);
         } else {
@@ -134,17 +134,17 @@ internal sealed class HtmlSourceWriter {
 
         // Tables are also forced on or off by the palette. Otherwise they are used only for file
         // output.
-        if (palette_in.Handler == DownloadHandler.Always) {
+        if (palette.Handler == DownloadHandler.Always) {
             this.useTables = true;
-        } else if (palette_in.Handler == DownloadHandler.Never) {
+        } else if (palette.Handler == DownloadHandler.Never) {
             this.useTables = false;
         } else {
-            this.useTables = via_file_io;
+            this.useTables = toFile;
         }
 
         // blockHeader and blockLabelFormat share the table colour. blockLabelFormat keeps a format
         // slot that WriteBlock fills with the segment level.
-        string tableColor = ToHtmlColor(palette_in.Length);
+        string tableColor = ToHtmlColor(palette.Length);
         this.blockHeader = string.Concat(ResourceText.bxq(29094), tableColor, ResourceText.bxq(29042));
         this.blockLabelFormat = string.Concat(ResourceText.bxq(29094), tableColor, ResourceText.bxq(28955));
         InitStyles();
