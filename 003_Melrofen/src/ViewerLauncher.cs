@@ -3,7 +3,7 @@ using System.Threading;
  internal sealed class ViewerLauncher {
    private ViewerLauncher() {
    }
-   public static void LaunchViewer(string x, string y) {
+   public static void LaunchViewer(string pagePath, string outputFolder) {
      string folder = CharClassifier.cma();
      string viewerPath = folder + ResourceText.bxq(29062);
      Process process = new Process();
@@ -11,9 +11,9 @@ using System.Threading;
        try {
          // The first argument is always wrapped in the same delimiter; the second is added only
          // when it has non-whitespace content.
-         string arguments = ResourceText.bxq(29107) + x + ResourceText.bxq(29107);
-         if (string.IsNullOrWhiteSpace(y) == false) {
-           arguments = arguments + ResourceText.bxq(29105) + y + ResourceText.bxq(29107);
+         string arguments = ResourceText.bxq(29107) + pagePath + ResourceText.bxq(29107);
+         if (string.IsNullOrWhiteSpace(outputFolder) == false) {
+           arguments = arguments + ResourceText.bxq(29105) + outputFolder + ResourceText.bxq(29107);
          }
          process.StartInfo.FileName = viewerPath;
          process.StartInfo.UseShellExecute = true;
