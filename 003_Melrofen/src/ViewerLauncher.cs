@@ -4,8 +4,8 @@ using System.Threading;
    private ViewerLauncher() {
    }
    public static void LaunchViewer(string pagePath, string outputFolder) {
-     string folder = CharClassifier.cma();
-     string viewerPath = folder + ResourceText.bxq(29062);
+     string programFolder = CharClassifier.cma();
+     string viewerPath = programFolder + ResourceText.bxq(29062);
      Process process = new Process();
      try {
        try {
