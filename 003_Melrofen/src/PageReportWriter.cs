@@ -10,10 +10,10 @@ using System.Drawing;
  internal sealed class PageReportWriter {
    private const int PageSize = 20;
    private bool isAggregate;
-   private List<ReportPage> pages;
+   private List<ReportPage> differences;
    private List<int> ids;
    private string outputFolder;
-   private int pageCount;
+   private int differenceCount;
    private string header;
    private DiffReportBase report;
    private bool ignoreCase;
@@ -23,10 +23,10 @@ using System.Drawing;
    private int colour;
    private string styleLink = "";
    private string footerLink = "";
-   public PageReportWriter(bool aggregate, List<ReportPage> pages, List<int> ids, string outputFolder, DiffReportBase report, bool ignoreCase, SegmentList left, SegmentList right, int colour) {
+   public PageReportWriter(bool aggregate, List<ReportPage> differences, List<int> ids, string outputFolder, DiffReportBase report, bool ignoreCase, SegmentList left, SegmentList right, int colour) {
      isAggregate = aggregate;
-     this.pages = pages;
-     pageCount = pages.Count;
+     this.differences = differences;
+     differenceCount = differences.Count;
      this.ids = ids;
      this.outputFolder = outputFolder;
      this.report = report;
@@ -65,8 +65,8 @@ using System.Drawing;
        int linesOnPage = 0;
        int id = 1;
        writer = OpenPage(0, null);
-       for (int i = 0; i < pageCount; i++ ) {
-         report.ReportProgress(progress, i, pageCount);
+       for (int i = 0; i < differenceCount; i++ ) {
+         report.ReportProgress(progress, i, differenceCount);
          // A new page starts only when the current one is full, so 45 entries give pages 0, 1 and
          // 2 holding 20, 20 and 5.
          if ((linesOnPage == PageSize)) {
@@ -78,7 +78,7 @@ using System.Drawing;
            pageIndex = (pageIndex + 1);
            writer = OpenPage(pageIndex, PageLink((pageIndex - 1)));
          }
-         ReportPage page = pages[i];
+         ReportPage page = differences[i];
          // The index passed in is zero-based while id counts from 1, so entry i always carries id
          // i + 1.
          line = FormatEntry(i, page, id++);
@@ -143,7 +143,7 @@ using System.Drawing;
    private string BuildAggregateHeader() {
      StringBuilder builder = new StringBuilder();
      string idList = JoinIds();
-     string info = string.Format(ResourceText.bxq(24183), idList, pageCount);
+     string info = string.Format(ResourceText.bxq(24183), idList, differenceCount);
      builder.AppendFormat(ResourceText.bxq(27667), ResourceText.bxq(27564), info, ResourceText.bxq(27481), ColorToHtml(colour));
      builder.Append(string.Format(ResourceText.bxq(16878), title));
      builder.Append(ResourceText.bxq(16806));
@@ -165,16 +165,16 @@ using System.Drawing;
    }
    private string BuildHeader() {
      StringBuilder builder = new StringBuilder();
-     StringBuilder kinds = new StringBuilder(pageCount);
-     for (int i = 0; i < pageCount; i++ ) {
-       ReportPage page = pages[i];
+     StringBuilder kinds = new StringBuilder(differenceCount);
+     for (int i = 0; i < differenceCount; i++ ) {
+       ReportPage page = differences[i];
        // One character per entry: 'o' for a default entry and 'm' otherwise, so the string length
-       // always equals pageCount.
+       // always equals differenceCount.
        char kind = ((page == default(ReportPage)) ? 'o' : 'm');
        kinds.Append(kind);
      }
      string idList = JoinIds();
-     string info = string.Format(ResourceText.bxq(26611), kinds.ToString(), idList, pageCount);
+     string info = string.Format(ResourceText.bxq(26611), kinds.ToString(), idList, differenceCount);
      builder.AppendFormat(ResourceText.bxq(29393), ResourceText.bxq(29282), info, ResourceText.bxq(29215), ColorToHtml(colour));
      builder.Append(string.Format(ResourceText.bxq(26683), title));
      builder.Append(ResourceText.bxq(27498));
@@ -198,7 +198,7 @@ using System.Drawing;
      string result = string.Empty;
      // With no entries the title reports how the two sides compare; when case is ignored, a
      // case-only difference gets its own title.
-     if ((pages.Count == 0)) {
+     if ((differences.Count == 0)) {
        if (ignoreCase) {
          SegmentList.MatchKind kind = left.Compare(right, ignoreCase);
          if ((kind == SegmentList.MatchKind.Identical)) {
@@ -216,10 +216,10 @@ using System.Drawing;
            result = StringTable.PassThrough(StringTable.Text085);
          }
        }
-     } else if ((pages.Count == 1)) {
-       result = string.Format(StringTable.PassThrough(StringTable.Text087), pages.Count);
+     } else if ((differences.Count == 1)) {
+       result = string.Format(StringTable.PassThrough(StringTable.Text087), differences.Count);
      } else {
-       result = string.Format(StringTable.PassThrough(StringTable.Text086), pages.Count);
+       result = string.Format(StringTable.PassThrough(StringTable.Text086), differences.Count);
      }
      return result;
    }
