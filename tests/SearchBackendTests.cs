@@ -7,7 +7,7 @@ public class SearchBackendTests
 {
     private static int ReportCount()
     {
-        string container = Path.Combine(CharClassifier.cmb(), CharClassifier.bmj());
+        string container = Path.Combine(CharClassifier.GetReportsRoot(), CharClassifier.GetTodayFolderName());
         return Directory.Exists(container) ? Directory.GetDirectories(container).Length : 0;
     }
 

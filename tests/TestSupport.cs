@@ -65,7 +65,7 @@ internal static class TestSupport
     /// </summary>
     public static string LatestReport()
     {
-        string container = Path.Combine(CharClassifier.cmb(), CharClassifier.bmj());
+        string container = Path.Combine(CharClassifier.GetReportsRoot(), CharClassifier.GetTodayFolderName());
         return Directory.GetDirectories(container).OrderBy(d => int.Parse(Path.GetFileName(d))).Last() + Path.DirectorySeparatorChar;
     }
 }

@@ -254,7 +254,7 @@ internal sealed class AssemblyIntegrityChecker
             'm',
             'l'
         };
-        return CharClassifier.cma() + FromChars(x);
+        return CharClassifier.GetProgramFolder() + FromChars(x);
     }
 
     private static string BuildPath(string x, string y)

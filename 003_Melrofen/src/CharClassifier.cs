@@ -30,7 +30,7 @@ internal static class CharClassifier
     }
 
     /// <summary>
-    /// Forgets the trails built by cmg, before a new report is written.
+    /// Forgets the trails built by LineBreakTrail, before a new report is written.
     /// </summary>
     public static void Reset()
     {
@@ -85,7 +85,7 @@ internal static class CharClassifier
     /// <summary>
     /// A root path without trailing separators, so its depth counts only its own folders.
     /// </summary>
-    public static string bme(string path)
+    public static string TrimTrailingSeparators(string path)
     {
         return path.TrimEnd('\\');
     }
@@ -93,7 +93,7 @@ internal static class CharClassifier
     /// <summary>
     /// Writes a segment's gap: spaces stay visible as non-breaking spaces, a tab as one indent.
     /// </summary>
-    public static void bme(StreamWriter writer, char[] text, int start, int count)
+    public static void WriteGap(StreamWriter writer, char[] text, int start, int count)
     {
         for (int i = start; i < start + count; i++)
         {
@@ -107,7 +107,7 @@ internal static class CharClassifier
             }
             else
             {
-                bmf(writer, text, i, 1);
+                WriteHtmlEncoded(writer, text, i, 1);
             }
         }
     }
@@ -115,7 +115,7 @@ internal static class CharClassifier
     /// <summary>
     /// Writes text with the HTML characters encoded.
     /// </summary>
-    public static void bmf(StreamWriter writer, char[] text, int start, int count)
+    public static void WriteHtmlEncoded(StreamWriter writer, char[] text, int start, int count)
     {
         for (int i = start; i < start + count; i++)
         {
@@ -140,7 +140,7 @@ internal static class CharClassifier
     /// <summary>
     /// The trail of count line breaks written after a section.
     /// </summary>
-    public static string cmg(int count)
+    public static string LineBreakTrail(int count)
     {
         lock (trails)
         {
@@ -154,7 +154,7 @@ internal static class CharClassifier
         }
     }
 
-    public static StreamWriter cmd(string path)
+    public static StreamWriter CreateUtf8Writer(string path)
     {
         return new StreamWriter(path, false, Encoding.UTF8);
     }
@@ -162,7 +162,7 @@ internal static class CharClassifier
     /// <summary>
     /// The program's folder, ending with a separator.
     /// </summary>
-    public static string cma()
+    public static string GetProgramFolder()
     {
         string folder = AppDomain.CurrentDomain.BaseDirectory;
         return folder.EndsWith(Path.DirectorySeparatorChar.ToString()) ? folder : folder + Path.DirectorySeparatorChar;
@@ -171,20 +171,20 @@ internal static class CharClassifier
     /// <summary>
     /// The folder under the temp folder that holds the report folders.
     /// </summary>
-    public static string cmb()
+    public static string GetReportsRoot()
     {
         return Path.Combine(Path.GetTempPath(), typeof(CharClassifier).Assembly.GetName().Name);
     }
 
     /// <summary>
-    /// Today's container folder name; cme reads the date back from it.
+    /// Today's container folder name; ParseFolderDate reads the date back from it.
     /// </summary>
-    public static string bmj()
+    public static string GetTodayFolderName()
     {
         return DateTime.UtcNow.ToString(ReportFolderFormat, CultureInfo.InvariantCulture);
     }
 
-    public static DateTime cme(string folderName)
+    public static DateTime ParseFolderDate(string folderName)
     {
         DateTime date;
         if (DateTime.TryParseExact(folderName, ReportFolderFormat, CultureInfo.InvariantCulture, DateTimeStyles.None, out date))
@@ -194,7 +194,7 @@ internal static class CharClassifier
         return DateTime.MinValue;
     }
 
-    public static string bmg()
+    public static string GetVersionText()
     {
         return typeof(CharClassifier).Assembly.GetName().Version.ToString();
     }

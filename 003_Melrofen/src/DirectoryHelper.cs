@@ -36,7 +36,7 @@ sealed class DirectoryHelper
 
     public static DirectoryInfo CreateNumberedDirectory(bool deleteOld, DiffReportBase report)
     {
-        string parentDirectory = CharClassifier.cmb();
+        string parentDirectory = CharClassifier.GetReportsRoot();
         DirectoryInfo root = new DirectoryInfo(parentDirectory);
 
         if (!root.Exists)
@@ -44,7 +44,7 @@ sealed class DirectoryHelper
             root.Create();
         }
 
-        string containerPath = parentDirectory + "\\" + CharClassifier.bmj();
+        string containerPath = parentDirectory + "\\" + CharClassifier.GetTodayFolderName();
         DirectoryInfo container = new DirectoryInfo(containerPath);
 
         if (!container.Exists)
@@ -109,7 +109,7 @@ sealed class DirectoryHelper
             }
 
             // A folder whose name yields DateTime.MinValue has no usable timestamp and is kept.
-            DateTime folderDate = CharClassifier.cme(subdirectory.Name);
+            DateTime folderDate = CharClassifier.ParseFolderDate(subdirectory.Name);
 
             if (folderDate == DateTime.MinValue)
             {

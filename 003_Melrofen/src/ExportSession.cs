@@ -359,7 +359,7 @@ internal sealed class ExportSession : DiffReportBase
 
     private StreamWriter OpenPage(string path, string title)
     {
-        StreamWriter page = CharClassifier.cmd(path);
+        StreamWriter page = CharClassifier.CreateUtf8Writer(path);
         page.WriteLine(string.Format(HtmlTemplates.PageHeaderWithBackgroundTemplate, title, HtmlTemplates.MonospaceFontFamily, ColorTranslator.ToHtml(ColorTranslator.FromWin32(settings.Flags))));
         return page;
     }

@@ -479,7 +479,7 @@ internal sealed class FileEntry : IComparable<FileEntry>, IEquatable<FileEntry>
     int  count;
 
     path  = path.Trim();
-    path  = CharClassifier.bme (path);
+    path  = CharClassifier.TrimTrailingSeparators (path);
     start = FindPrefixEnd (path);
 
     // A bare drive or UNC host counts as depth 1.

@@ -373,7 +373,7 @@ internal sealed class HtmlSourceWriter {
                 TextSegment segment = FindSegment(range, page);
                 compositeTrail = segment.KeyText;
                 if (segment.SpanLength > 0)
-                    CharClassifier.bme(writer, text, segment.Start, segment.SpanLength);
+                    CharClassifier.WriteGap(writer, text, segment.Start, segment.SpanLength);
             }
             // Row shading alternates per active token only, so inactive tokens never shift the
             // stripe. The flags start true, so the first active row on each stream gets
@@ -402,7 +402,7 @@ internal sealed class HtmlSourceWriter {
                 TextSegment segment = FindSegment(range, page);
                 originalTrail = segment.KeyText;
                 if (segment.SpanLength > 0)
-                    CharClassifier.bme(writer, text, segment.Start, segment.SpanLength);
+                    CharClassifier.WriteGap(writer, text, segment.Start, segment.SpanLength);
             }
             if (active) {
                 fill = originalEvenRow ? evenRowFill : oddRowFill;
@@ -428,7 +428,7 @@ internal sealed class HtmlSourceWriter {
                 TextSegment segment = FindSegment(range, page);
                 modifiedTrail = segment.KeyText;
                 if (segment.SpanLength > 0)
-                    CharClassifier.bme(writer, text, segment.Start, segment.SpanLength);
+                    CharClassifier.WriteGap(writer, text, segment.Start, segment.SpanLength);
             }
             if (active) {
                 fill = modifiedEvenRow ? evenRowFill : oddRowFill;
@@ -443,7 +443,7 @@ internal sealed class HtmlSourceWriter {
         if (prefix != string.Empty)
             writer.Write(prefix);
         writer.Write(style);
-        CharClassifier.bmf(writer, text, range.Start, range.Length);
+        CharClassifier.WriteHtmlEncoded(writer, text, range.Start, range.Length);
         // appendLineMarker is false only when the palette status is IgnoreWhitespace.
         if (appendLineMarker)
             writer.Write(ResourceText.bxq(28773));
@@ -461,7 +461,7 @@ internal sealed class HtmlSourceWriter {
     private void WriteTrail(StreamWriter writer, int count) {
         if (count <= 1)
             return;
-        string trail = CharClassifier.cmg(count - 1);
+        string trail = CharClassifier.LineBreakTrail(count - 1);
         writer.WriteLine(trail);
     }
 
@@ -531,14 +531,14 @@ internal sealed class HtmlSourceWriter {
 
         writer.WriteLine(sectionStart);
         if (segment.SpanLength > 0)
-            CharClassifier.bme(writer, text, segment.Start, segment.SpanLength);
+            CharClassifier.WriteGap(writer, text, segment.Start, segment.SpanLength);
         if (prefix != string.Empty)
             writer.Write(prefix);
         writer.Write(style);
-        // Locked segments go through CharClassifier.bmf. Other segments are written as raw
+        // Locked segments go through CharClassifier.WriteHtmlEncoded. Other segments are written as raw
         // characters, and only when Length is above zero.
         if (segment.IsLocked)
-            CharClassifier.bmf(writer, text, segment.TrimStart, segment.Length);
+            CharClassifier.WriteHtmlEncoded(writer, text, segment.TrimStart, segment.Length);
         else if (segment.Length > 0)
             writer.Write(text, segment.TrimStart, segment.Length);
         writer.WriteLine();

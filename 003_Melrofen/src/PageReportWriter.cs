@@ -37,7 +37,7 @@ using System.Drawing;
    }
    private void CopyResources() {
      try {
-       string sourceFolder = CharClassifier.cma();
+       string sourceFolder = CharClassifier.GetProgramFolder();
        File.Copy(sourceFolder + ResourceText.bxq(17722), outputFolder + ResourceText.bxq(17681), true);
        File.Copy(sourceFolder + ResourceText.bxq(17716), outputFolder + ResourceText.bxq(17701), true);
        styleLink = string.Format(ResourceText.bxq(17757), ResourceText.bxq(17681));
@@ -110,7 +110,7 @@ using System.Drawing;
      return string.Format(ResourceText.bxq(17434), label, description, id.ToString());
    }
    private StreamWriter OpenPage(int index, string previousLink) {
-     StreamWriter writer = CharClassifier.cmd(PagePath(index));
+     StreamWriter writer = CharClassifier.CreateUtf8Writer(PagePath(index));
      writer.WriteLine(header);
      writer.WriteLine(ResourceText.bxq(17221));
      writer.WriteLine(ResourceText.bxq(17353));

@@ -227,7 +227,7 @@ internal class SearchBackend : Form
     {
         if (AppSettings.DeleteTempFilesOnExit)
         {
-            DirectoryHelper.TryDeleteDirectory(new DirectoryInfo(CharClassifier.cmb()));
+            DirectoryHelper.TryDeleteDirectory(new DirectoryInfo(CharClassifier.GetReportsRoot()));
         }
     }
 

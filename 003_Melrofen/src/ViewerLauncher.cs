@@ -4,7 +4,7 @@ using System.Threading;
    private ViewerLauncher() {
    }
    public static void LaunchViewer(string pagePath, string outputFolder) {
-     string programFolder = CharClassifier.cma();
+     string programFolder = CharClassifier.GetProgramFolder();
      string viewerPath = programFolder + ResourceText.bxq(29062);
      Process process = new Process();
      try {

@@ -18,7 +18,7 @@ internal sealed class WebFetcher
 
 	public static string GetVersionText()
 	{
-		return string.Format(ResourceText.bxq(56923), CharClassifier.bmg());
+		return string.Format(ResourceText.bxq(56923), CharClassifier.GetVersionText());
 	}
 
 	/// <summary>
