@@ -24,8 +24,8 @@ public class ExportSessionTests
         {
             CharClassifier.Reset();
             DownloadSettings settings = backend.CreateDownloadSettings(false, "pair.txt");
-            settings.FileName = original;
-            settings.LocalPath = modified;
+            settings.OriginalText = original;
+            settings.ModifiedText = modified;
             ExportSession job = new ExportSession(settings);
             job.Start(null);
             result = job.Report;
@@ -131,8 +131,8 @@ public class ExportSessionTests
         using (ProgressForm progress = new ProgressForm())
         {
             DownloadSettings settings = backend.CreateDownloadSettings(false, "pair.txt");
-            settings.FileName = Original;
-            settings.LocalPath = Modified;
+            settings.OriginalText = Original;
+            settings.ModifiedText = Modified;
             ExportSession job = new ExportSession(settings);
             // Closing the dialog before the job has started asks it to cancel as soon as it does.
             progress.Show();

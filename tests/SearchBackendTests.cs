@@ -103,10 +103,10 @@ public class SearchBackendTests
             Assert.Equal(7, AppSettings.MinAdjacentMatchesForMove);
             Assert.True(AppSettings.IgnoreCase);
             DownloadSettings palette = backend.CreateDownloadSettings(false, null);
-            Assert.Equal(ColorTranslator.ToWin32(deleted), palette.Priority);
-            Assert.False(palette.IsHidden);
-            Assert.False(palette.IsValid);
-            Assert.Equal(ColorMode.CopyFiles, palette.Options);
+            Assert.Equal(ColorTranslator.ToWin32(deleted), palette.DeletedColor);
+            Assert.False(palette.UseLineUnder);
+            Assert.False(palette.ShowDiffsTogether);
+            Assert.Equal(ColorMode.CopyFiles, palette.AlgorithmLevel);
         }
     }
 

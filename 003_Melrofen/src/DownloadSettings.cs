@@ -1,7 +1,7 @@
 using System;
 
 /// <summary>
-/// Holds the settings and state of one download; only FileName and LocalPath can change after
+/// Holds the settings of one comparison; only OriginalText and ModifiedText can change after
 /// construction, every other value is fixed by the constructor.
 /// </summary>
 internal sealed class DownloadSettings
@@ -34,9 +34,9 @@ internal sealed class DownloadSettings
 	private string description;
 
 	/// <summary>
-	/// Settable so the target name can be adjusted after the record is built.
+	/// Settable so the text to compare can be set after the record is built.
 	/// </summary>
-	public string FileName
+	public string OriginalText
 	{
 		get
 		{
@@ -49,9 +49,9 @@ internal sealed class DownloadSettings
 	}
 
 	/// <summary>
-	/// Settable so the destination can be changed after construction without rebuilding the record.
+	/// Settable so the text to compare can be changed after construction without rebuilding the record.
 	/// </summary>
-	public string LocalPath
+	public string ModifiedText
 	{
 		get
 		{
@@ -63,7 +63,7 @@ internal sealed class DownloadSettings
 		}
 	}
 
-	public bool IsValid
+	public bool ShowDiffsTogether
 	{
 		get
 		{
@@ -71,7 +71,7 @@ internal sealed class DownloadSettings
 		}
 	}
 
-	public DownloadInfo Info
+	public DownloadInfo LineNumbering
 	{
 		get
 		{
@@ -79,7 +79,7 @@ internal sealed class DownloadSettings
 		}
 	}
 
-	public DownloadStatus Status
+	public DownloadStatus OutputSpacing
 	{
 		get
 		{
@@ -87,7 +87,7 @@ internal sealed class DownloadSettings
 		}
 	}
 
-	public bool IsEnabled
+	public bool LookForMoves
 	{
 		get
 		{
@@ -95,7 +95,7 @@ internal sealed class DownloadSettings
 		}
 	}
 
-	public int Retries
+	public int MinAdjacentMatchesForMove
 	{
 		get
 		{
@@ -103,7 +103,7 @@ internal sealed class DownloadSettings
 		}
 	}
 
-	public ColorMode Options
+	public ColorMode AlgorithmLevel
 	{
 		get
 		{
@@ -111,7 +111,7 @@ internal sealed class DownloadSettings
 		}
 	}
 
-	public DownloadHandler Handler
+	public DownloadHandler CompareDirShow
 	{
 		get
 		{
@@ -119,7 +119,7 @@ internal sealed class DownloadSettings
 		}
 	}
 
-	public bool IsCached
+	public bool ShowIdenticalParagraphs
 	{
 		get
 		{
@@ -127,7 +127,7 @@ internal sealed class DownloadSettings
 		}
 	}
 
-	public int CacheAge
+	public int NumberLinesOfContext
 	{
 		get
 		{
@@ -135,7 +135,7 @@ internal sealed class DownloadSettings
 		}
 	}
 
-	public bool IsCompressed
+	public bool IgnoreCase
 	{
 		get
 		{
@@ -143,7 +143,7 @@ internal sealed class DownloadSettings
 		}
 	}
 
-	public bool IsPaused
+	public bool UseVerticalFrames
 	{
 		get
 		{
@@ -151,7 +151,7 @@ internal sealed class DownloadSettings
 		}
 	}
 
-	public bool IsRequired
+	public bool UseStrikeThru
 	{
 		get
 		{
@@ -159,7 +159,7 @@ internal sealed class DownloadSettings
 		}
 	}
 
-	public bool IsHidden
+	public bool UseLineUnder
 	{
 		get
 		{
@@ -167,7 +167,7 @@ internal sealed class DownloadSettings
 		}
 	}
 
-	public int Priority
+	public int DeletedColor
 	{
 		get
 		{
@@ -175,7 +175,7 @@ internal sealed class DownloadSettings
 		}
 	}
 
-	public int Weight
+	public int AddedColor
 	{
 		get
 		{
@@ -183,7 +183,7 @@ internal sealed class DownloadSettings
 		}
 	}
 
-	public int MaxSize
+	public int MovedUpColor
 	{
 		get
 		{
@@ -191,7 +191,7 @@ internal sealed class DownloadSettings
 		}
 	}
 
-	public int MinSize
+	public int MovedDownColor
 	{
 		get
 		{
@@ -199,7 +199,7 @@ internal sealed class DownloadSettings
 		}
 	}
 
-	public int Level
+	public int NotChangedColor
 	{
 		get
 		{
@@ -207,7 +207,7 @@ internal sealed class DownloadSettings
 		}
 	}
 
-	public int Mode
+	public int LocalReorderColor1
 	{
 		get
 		{
@@ -215,7 +215,7 @@ internal sealed class DownloadSettings
 		}
 	}
 
-	public int Offset
+	public int LocalReorderColor2
 	{
 		get
 		{
@@ -223,7 +223,7 @@ internal sealed class DownloadSettings
 		}
 	}
 
-	public int Length
+	public int LineNumberColor
 	{
 		get
 		{
@@ -231,7 +231,7 @@ internal sealed class DownloadSettings
 		}
 	}
 
-	public int Flags
+	public int BackgroundColor
 	{
 		get
 		{

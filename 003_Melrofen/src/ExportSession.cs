@@ -4,8 +4,8 @@ using System.Drawing;
 using System.IO;
 
 /// <summary>
-/// The text comparison job: compares the original text (FileName) with the modified one
-/// (LocalPath), writes the report pages into a new report folder and opens the viewer on them.
+/// The text comparison job: compares the original text (OriginalText) with the modified one
+/// (ModifiedText), writes the report pages into a new report folder and opens the viewer on them.
 /// </summary>
 internal sealed class ExportSession : DiffReportBase
 {
@@ -23,13 +23,13 @@ internal sealed class ExportSession : DiffReportBase
 
     protected override void Execute()
     {
-        bool ignoreCase = settings.IsCompressed;
-        bool byCharacter = settings.Status == DownloadStatus.IgnoreWhitespace;
-        char[] originalSource = (settings.FileName ?? "").ToCharArray();
-        char[] modifiedSource = (settings.LocalPath ?? "").ToCharArray();
+        bool ignoreCase = settings.IgnoreCase;
+        bool byCharacter = settings.OutputSpacing == DownloadStatus.IgnoreWhitespace;
+        char[] originalSource = (settings.OriginalText ?? "").ToCharArray();
+        char[] modifiedSource = (settings.ModifiedText ?? "").ToCharArray();
         char[] originalText = ignoreCase ? Array.ConvertAll(originalSource, char.ToLowerInvariant) : originalSource;
         char[] modifiedText = ignoreCase ? Array.ConvertAll(modifiedSource, char.ToLowerInvariant) : modifiedSource;
-        bool ignoreSpaces = settings.Status == DownloadStatus.CompareText;
+        bool ignoreSpaces = settings.OutputSpacing == DownloadStatus.CompareText;
         SegmentList original = new TextSegmenter(originalText, originalSource, ignoreSpaces, this).Tokenize();
         SegmentList modified = new TextSegmenter(modifiedText, modifiedSource, ignoreSpaces, this).Tokenize();
         Dictionary<TextSegment, int> groups = new Dictionary<TextSegment, int>();
@@ -65,7 +65,7 @@ internal sealed class ExportSession : DiffReportBase
             originalNodes[table[row, 0]].Weight = table[row, 1];
             modifiedNodes[table[row, 1]].Weight = table[row, 0];
         }
-        if (settings.IsEnabled && !byCharacter)
+        if (settings.LookForMoves && !byCharacter)
         {
             FindMoves(original, modified, originalNodes, modifiedNodes, originalFirst, modifiedFirst);
         }
@@ -75,7 +75,7 @@ internal sealed class ExportSession : DiffReportBase
         string folder = DirectoryHelper.CreateNumberedDirectory(true, this).FullName + Path.DirectorySeparatorChar;
         List<ReportPage> differences = new List<ReportPage>();
         List<int> groupAnchors = new List<int>();
-        if (settings.IsValid)
+        if (settings.ShowDiffsTogether)
         {
             compositeWriter = OpenPage(folder + HtmlTemplates.CompositeFileName, HtmlTemplates.ComparisonResultsTitle);
         }
@@ -85,11 +85,11 @@ internal sealed class ExportSession : DiffReportBase
             modifiedWriter = OpenPage(folder + HtmlTemplates.ModifiedFileName, HtmlTemplates.ModifiedTitle);
         }
         // The report is always written to files.
-        writer = new HtmlSourceWriter(settings, originalSource, modifiedSource, compositeWriter, originalWriter, modifiedWriter, originalNodes, modifiedNodes, original, modified, true, differences, groupAnchors, settings.Status);
+        writer = new HtmlSourceWriter(settings, originalSource, modifiedSource, compositeWriter, originalWriter, modifiedWriter, originalNodes, modifiedNodes, original, modified, true, differences, groupAnchors, settings.OutputSpacing);
         WriteRanges(originalRanges, originalNodes, modifiedRanges, modifiedNodes);
         writer.CloseSections();
         ClosePages();
-        new PageReportWriter(settings.IsValid, differences, groupAnchors, folder, this, ignoreCase, original, modified, settings.Flags).WriteReport();
+        new PageReportWriter(settings.ShowDiffsTogether, differences, groupAnchors, folder, this, ignoreCase, original, modified, settings.BackgroundColor).WriteReport();
         WriteIndex(folder);
         ViewerLauncher.LaunchViewer(folder + HtmlTemplates.IndexFileName, folder);
     }
@@ -143,7 +143,7 @@ internal sealed class ExportSession : DiffReportBase
         chain.AddItems(2);
         int longestRun;
         int[,] table = chain.BuildTable(out longestRun);
-        if (table == null || longestRun < settings.Retries)
+        if (table == null || longestRun < settings.MinAdjacentMatchesForMove)
         {
             return;
         }
@@ -155,7 +155,7 @@ internal sealed class ExportSession : DiffReportBase
             for (end = start + 1; end < rows && table[end, 0] == table[end - 1, 0] + 1 && table[end, 1] == table[end - 1, 1] + 1; end++)
             {
             }
-            for (int row = start; end - start >= settings.Retries && row < end; row++)
+            for (int row = start; end - start >= settings.MinAdjacentMatchesForMove && row < end; row++)
             {
                 TextSegment left = original[table[row, 0]];
                 TextSegment right = modified[table[row, 1]];
@@ -309,7 +309,7 @@ internal sealed class ExportSession : DiffReportBase
     /// </summary>
     private void Write(TextRange range, ReportPage page, NodeCollection nodes, NodeCollection otherNodes)
     {
-        bool composite = settings.IsValid;
+        bool composite = settings.ShowDiffsTogether;
         int side = (int)page;
         TextSegment segment = nodes[range.Offset].Context;
         if (composite && page == ReportPage.Modified && IsMatched(range))
@@ -360,7 +360,7 @@ internal sealed class ExportSession : DiffReportBase
     private StreamWriter OpenPage(string path, string title)
     {
         StreamWriter page = CharClassifier.CreateUtf8Writer(path);
-        page.WriteLine(string.Format(HtmlTemplates.PageHeaderWithBackgroundTemplate, title, HtmlTemplates.MonospaceFontFamily, ColorTranslator.ToHtml(ColorTranslator.FromWin32(settings.Flags))));
+        page.WriteLine(string.Format(HtmlTemplates.PageHeaderWithBackgroundTemplate, title, HtmlTemplates.MonospaceFontFamily, ColorTranslator.ToHtml(ColorTranslator.FromWin32(settings.BackgroundColor))));
         return page;
     }
 
@@ -384,13 +384,13 @@ internal sealed class ExportSession : DiffReportBase
     {
         string title = settings.Title ?? HtmlTemplates.ComparisonResultsFrameTitle;
         string index;
-        if (settings.IsValid)
+        if (settings.ShowDiffsTogether)
         {
             index = string.Format(HtmlTemplates.TwoPaneFramesetTemplate, title, HtmlTemplates.NavigationFileName, HtmlTemplates.CompositeFileName, HtmlTemplates.CompositeFrameName);
         }
         else
         {
-            index = string.Format(settings.IsPaused ? HtmlTemplates.ThreePaneFramesetTemplate : HtmlTemplates.NestedRowsFramesetTemplate, title, HtmlTemplates.NavigationFileName, HtmlTemplates.OriginalFileName, HtmlTemplates.OriginalFrameName, HtmlTemplates.ModifiedFileName, HtmlTemplates.ModifiedFrameName);
+            index = string.Format(settings.UseVerticalFrames ? HtmlTemplates.ThreePaneFramesetTemplate : HtmlTemplates.NestedRowsFramesetTemplate, title, HtmlTemplates.NavigationFileName, HtmlTemplates.OriginalFileName, HtmlTemplates.OriginalFrameName, HtmlTemplates.ModifiedFileName, HtmlTemplates.ModifiedFrameName);
         }
         File.WriteAllText(folder + HtmlTemplates.IndexFileName, index);
     }

@@ -94,7 +94,7 @@ internal sealed class HtmlSourceWriter {
         modifiedEvenRow = true;
         this.palette = palette;
 
-        this.isComposite = palette.IsValid;
+        this.isComposite = palette.ShowDiffsTogether;
 
         this.original = original;
         this.modified = modified;
@@ -113,15 +113,15 @@ internal sealed class HtmlSourceWriter {
         this.originalWriter = originalWriter;
         this.modifiedWriter = modifiedWriter;
 
-        // The line marker is suppressed when the palette status is IgnoreWhitespace.
-        this.appendLineMarker = palette.Status != DownloadStatus.IgnoreWhitespace;
+        // The line marker is suppressed when the palette's OutputSpacing is IgnoreWhitespace.
+        this.appendLineMarker = palette.OutputSpacing != DownloadStatus.IgnoreWhitespace;
 
         // Always and Never force the section wrappers. Otherwise the choice follows toFile,
         // where file output gets an empty sectionStart like Never.
-        if (palette.Options == ColorMode.Always) {
+        if (palette.AlgorithmLevel == ColorMode.Always) {
             this.sectionStart = ResourceText.bxq(29110);
             this.sectionEnd = ResourceText.bxq(29098);
-        } else if (palette.Options == ColorMode.Never) {
+        } else if (palette.AlgorithmLevel == ColorMode.Never) {
             this.sectionStart = "";
             this.sectionEnd = ResourceText.bxq(29101);
         } else if (toFile) {
@@ -134,9 +134,9 @@ internal sealed class HtmlSourceWriter {
 
         // Tables are also forced on or off by the palette. Otherwise they are used only for file
         // output.
-        if (palette.Handler == DownloadHandler.Always) {
+        if (palette.CompareDirShow == DownloadHandler.Always) {
             this.useTables = true;
-        } else if (palette.Handler == DownloadHandler.Never) {
+        } else if (palette.CompareDirShow == DownloadHandler.Never) {
             this.useTables = false;
         } else {
             this.useTables = toFile;
@@ -144,7 +144,7 @@ internal sealed class HtmlSourceWriter {
 
         // blockHeader and blockLabelFormat share the table colour. blockLabelFormat keeps a format
         // slot that WriteBlock fills with the segment level.
-        string tableColor = ToHtmlColor(palette.Length);
+        string tableColor = ToHtmlColor(palette.LineNumberColor);
         this.blockHeader = string.Concat(ResourceText.bxq(29094), tableColor, ResourceText.bxq(29042));
         this.blockLabelFormat = string.Concat(ResourceText.bxq(29094), tableColor, ResourceText.bxq(28955));
         InitStyles();
@@ -156,41 +156,41 @@ internal sealed class HtmlSourceWriter {
     /// both sides; only the decoration differs.
     /// </summary>
     private void InitStyles() {
-        if (palette.IsRequired) {
-            this.originalLineStyle = ForegroundStyle(palette.Priority, ResourceText.bxq(28988));
-            this.originalDeletedStyle = ForegroundStyle(palette.MaxSize, ResourceText.bxq(28988));
-            this.originalInsertedStyle = ForegroundStyle(palette.MinSize, ResourceText.bxq(28988));
-            this.originalLineFill = BackgroundStyle(palette.Priority, ResourceText.bxq(28988));
-            this.originalDeletedFill = BackgroundStyle(palette.MaxSize, ResourceText.bxq(28988));
-            this.originalInsertedFill = BackgroundStyle(palette.MinSize, ResourceText.bxq(28988));
+        if (palette.UseStrikeThru) {
+            this.originalLineStyle = ForegroundStyle(palette.DeletedColor, ResourceText.bxq(28988));
+            this.originalDeletedStyle = ForegroundStyle(palette.MovedUpColor, ResourceText.bxq(28988));
+            this.originalInsertedStyle = ForegroundStyle(palette.MovedDownColor, ResourceText.bxq(28988));
+            this.originalLineFill = BackgroundStyle(palette.DeletedColor, ResourceText.bxq(28988));
+            this.originalDeletedFill = BackgroundStyle(palette.MovedUpColor, ResourceText.bxq(28988));
+            this.originalInsertedFill = BackgroundStyle(palette.MovedDownColor, ResourceText.bxq(28988));
         } else {
-            this.originalLineStyle = ForegroundStyle(palette.Priority);
-            this.originalDeletedStyle = ForegroundStyle(palette.MaxSize);
-            this.originalInsertedStyle = ForegroundStyle(palette.MinSize);
-            this.originalLineFill = BackgroundStyle(palette.Priority);
-            this.originalDeletedFill = BackgroundStyle(palette.MaxSize);
-            this.originalInsertedFill = BackgroundStyle(palette.MinSize);
+            this.originalLineStyle = ForegroundStyle(palette.DeletedColor);
+            this.originalDeletedStyle = ForegroundStyle(palette.MovedUpColor);
+            this.originalInsertedStyle = ForegroundStyle(palette.MovedDownColor);
+            this.originalLineFill = BackgroundStyle(palette.DeletedColor);
+            this.originalDeletedFill = BackgroundStyle(palette.MovedUpColor);
+            this.originalInsertedFill = BackgroundStyle(palette.MovedDownColor);
         }
 
-        if (palette.IsHidden) {
-            this.modifiedLineStyle = ForegroundStyle(palette.Weight, ResourceText.bxq(28975));
-            this.modifiedDeletedStyle = ForegroundStyle(palette.MaxSize, ResourceText.bxq(28975));
-            this.modifiedInsertedStyle = ForegroundStyle(palette.MinSize, ResourceText.bxq(28975));
-            this.modifiedLineFill = BackgroundStyle(palette.Weight, ResourceText.bxq(28975));
-            this.modifiedDeletedFill = BackgroundStyle(palette.MaxSize, ResourceText.bxq(28975));
-            this.modifiedInsertedFill = BackgroundStyle(palette.MinSize, ResourceText.bxq(28975));
+        if (palette.UseLineUnder) {
+            this.modifiedLineStyle = ForegroundStyle(palette.AddedColor, ResourceText.bxq(28975));
+            this.modifiedDeletedStyle = ForegroundStyle(palette.MovedUpColor, ResourceText.bxq(28975));
+            this.modifiedInsertedStyle = ForegroundStyle(palette.MovedDownColor, ResourceText.bxq(28975));
+            this.modifiedLineFill = BackgroundStyle(palette.AddedColor, ResourceText.bxq(28975));
+            this.modifiedDeletedFill = BackgroundStyle(palette.MovedUpColor, ResourceText.bxq(28975));
+            this.modifiedInsertedFill = BackgroundStyle(palette.MovedDownColor, ResourceText.bxq(28975));
         } else {
-            this.modifiedLineStyle = ForegroundStyle(palette.Weight);
-            this.modifiedDeletedStyle = ForegroundStyle(palette.MaxSize);
-            this.modifiedInsertedStyle = ForegroundStyle(palette.MinSize);
-            this.modifiedLineFill = BackgroundStyle(palette.Weight);
-            this.modifiedDeletedFill = BackgroundStyle(palette.MaxSize);
-            this.modifiedInsertedFill = BackgroundStyle(palette.MinSize);
+            this.modifiedLineStyle = ForegroundStyle(palette.AddedColor);
+            this.modifiedDeletedStyle = ForegroundStyle(palette.MovedUpColor);
+            this.modifiedInsertedStyle = ForegroundStyle(palette.MovedDownColor);
+            this.modifiedLineFill = BackgroundStyle(palette.AddedColor);
+            this.modifiedDeletedFill = BackgroundStyle(palette.MovedUpColor);
+            this.modifiedInsertedFill = BackgroundStyle(palette.MovedDownColor);
         }
 
-        this.unchangedStyle = ForegroundStyle(palette.Level);
-        this.evenRowFill = BackgroundStyle(palette.Mode);
-        this.oddRowFill = BackgroundStyle(palette.Offset);
+        this.unchangedStyle = ForegroundStyle(palette.NotChangedColor);
+        this.evenRowFill = BackgroundStyle(palette.LocalReorderColor1);
+        this.oddRowFill = BackgroundStyle(palette.LocalReorderColor2);
     }
 
     /// <summary>
@@ -444,7 +444,7 @@ internal sealed class HtmlSourceWriter {
             writer.Write(prefix);
         writer.Write(style);
         CharClassifier.WriteHtmlEncoded(writer, text, range.Start, range.Length);
-        // appendLineMarker is false only when the palette status is IgnoreWhitespace.
+        // appendLineMarker is false only when the palette's OutputSpacing is IgnoreWhitespace.
         if (appendLineMarker)
             writer.Write(ResourceText.bxq(28773));
         writer.Write(ResourceText.bxq(28699));

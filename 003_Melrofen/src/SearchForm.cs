@@ -570,8 +570,8 @@ internal class SearchForm : System.Windows.Forms.Form
         System.Threading.Thread worker;
         CharClassifier.Reset();
         settings = mainWindow.CreateDownloadSettings(false, exportRelativePath);
-        settings.FileName = exportLeftText;
-        settings.LocalPath = exportRightText;
+        settings.OriginalText = exportLeftText;
+        settings.ModifiedText = exportRightText;
         worker = new System.Threading.Thread(new System.Threading.ParameterizedThreadStart(ExportWorker));
         worker.Start(settings);
     }
