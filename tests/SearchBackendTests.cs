@@ -87,13 +87,13 @@ public class SearchBackendTests
                 else if (form is PageOptionsForm)
                 {
                     PageOptionsForm again = (PageOptionsForm)form;
-                    optionsAgain = new object[] { again.Scope, again.LimitEnabled, again.Limit, again.Range, again.Source, again.PagesEnabled, again.PageCount, again.IncludeHeaders, again.KeepOpen };
+                    optionsAgain = new object[] { again.OutputSpacing, again.LookForMoves, again.MinAdjacentMatchesForMove, again.AlgorithmLevel, again.CompareDirShow, again.ShowDiffsTogether, again.NumberLinesOfContext, again.IgnoreCase, again.UseVerticalFrames };
                     form.Close();
                 }
                 else if (form is ColorOptionsForm)
                 {
                     ColorOptionsForm again = (ColorOptionsForm)form;
-                    coloursAgain = new object[] { again.SecondOptionChecked, again.FirstForeColor };
+                    coloursAgain = new object[] { again.UseLineUnder, again.DeletedColor };
                     form.Close();
                 }
             });

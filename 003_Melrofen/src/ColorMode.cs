@@ -1,5 +1,5 @@
 /// <summary>
-/// Three-valued setting (AppSettings.AlgorithmLevel, PageOptionsForm.Range). HtmlSourceWriter reads
+/// Three-valued setting (AppSettings.AlgorithmLevel, PageOptionsForm.AlgorithmLevel). HtmlSourceWriter reads
 /// the first two as Always and Never; PrintResult is the "neither" case of both readers.
 /// </summary>
 internal enum ColorMode

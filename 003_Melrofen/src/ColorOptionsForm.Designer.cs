@@ -41,27 +41,27 @@ internal class ColorOptionsForm : System.Windows.Forms.Form
 		SetBackColor(fourthBackColorLabel, backgroundColor);
 	}
 
-	public bool FirstOptionChecked => firstOptionCheckBox.Checked;
+	public bool UseStrikeThru => firstOptionCheckBox.Checked;
 
-	public bool SecondOptionChecked => secondOptionCheckBox.Checked;
+	public bool UseLineUnder => secondOptionCheckBox.Checked;
 
-	public int FirstForeColor => GetForeColor(firstForeColorLabel);
+	public int DeletedColor => GetForeColor(firstForeColorLabel);
 
-	public int SecondForeColor => GetForeColor(secondForeColorLabel);
+	public int AddedColor => GetForeColor(secondForeColorLabel);
 
-	public int ThirdForeColor => GetForeColor(thirdForeColorLabel);
+	public int MovedUpColor => GetForeColor(thirdForeColorLabel);
 
-	public int FourthForeColor => GetForeColor(fourthForeColorLabel);
+	public int MovedDownColor => GetForeColor(fourthForeColorLabel);
 
-	public int FifthForeColor => GetForeColor(fifthForeColorLabel);
+	public int NotChangedColor => GetForeColor(fifthForeColorLabel);
 
-	public int FirstBackColor => GetBackColor(firstBackColorLabel);
+	public int LocalReorderColor1 => GetBackColor(firstBackColorLabel);
 
-	public int SecondBackColor => GetBackColor(secondBackColorLabel);
+	public int LocalReorderColor2 => GetBackColor(secondBackColorLabel);
 
-	public int ThirdBackColor => GetBackColor(thirdBackColorLabel);
+	public int LineNumberColor => GetBackColor(thirdBackColorLabel);
 
-	public int FourthBackColor => GetBackColor(fourthBackColorLabel);
+	public int BackgroundColor => GetBackColor(fourthBackColorLabel);
 
 	void SetForeColor(System.Windows.Forms.Label label, int color) => label.ForeColor = System.Drawing.ColorTranslator.FromWin32(color);
 

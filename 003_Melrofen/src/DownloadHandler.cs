@@ -1,5 +1,5 @@
 /// <summary>
-/// Three-valued setting (AppSettings.CompareDirShow, PageOptionsForm.Source). HtmlSourceWriter
+/// Three-valued setting (AppSettings.CompareDirShow, PageOptionsForm.CompareDirShow). HtmlSourceWriter
 /// reads the first two as Always and Never; NoLastModifyTime is the "neither" case of both readers.
 /// </summary>
 internal enum DownloadHandler

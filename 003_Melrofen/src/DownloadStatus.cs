@@ -1,5 +1,5 @@
 /// <summary>
-/// Three-valued setting (AppSettings.OutputSpacing, PageOptionsForm.Scope): how differing segments
+/// Three-valued setting (AppSettings.OutputSpacing, PageOptionsForm.OutputSpacing): how differing segments
 /// are compared inside. IgnoreWhitespace is an alias of IgnoreNameCase, the character by character
 /// comparison: its runs need no separator after them and its whitespace-only runs are shown by
 /// background (HtmlSourceWriter), and it has no moves (PageOptionsForm). The other two compare word

@@ -44,7 +44,7 @@ class PageOptionsForm : Form
     /// Maps the compare-way radios to DownloadStatus. Any state other than the first two radios
     /// checked, including none checked, yields CompareText.
     /// </summary>
-    public DownloadStatus Scope
+    public DownloadStatus OutputSpacing
     {
         get
         {
@@ -60,7 +60,7 @@ class PageOptionsForm : Form
         }
     }
 
-    public bool LimitEnabled
+    public bool LookForMoves
     {
         get
         {
@@ -69,10 +69,10 @@ class PageOptionsForm : Form
     }
 
     /// <summary>
-    /// Read even when the spinner is disabled; pair it with LimitEnabled to decide whether it
+    /// Read even when the spinner is disabled; pair it with LookForMoves to decide whether it
     /// applies. The cast is exact because the spinner holds whole numbers only.
     /// </summary>
-    public int Limit
+    public int MinAdjacentMatchesForMove
     {
         get
         {
@@ -84,7 +84,7 @@ class PageOptionsForm : Form
     /// Same pattern for the operation type: PrintResult is the fallback when neither of the first
     /// two radios is checked.
     /// </summary>
-    public ColorMode Range
+    public ColorMode AlgorithmLevel
     {
         get
         {
@@ -103,7 +103,7 @@ class PageOptionsForm : Form
     /// <summary>
     /// Copy mode; NoLastModifyTime is the fallback when neither Mirror nor Depth is checked.
     /// </summary>
-    public DownloadHandler Source
+    public DownloadHandler CompareDirShow
     {
         get
         {
@@ -123,7 +123,7 @@ class PageOptionsForm : Form
     /// True when attributes are compared; the paired radio is its negation, so only this one is
     /// read.
     /// </summary>
-    public bool PagesEnabled
+    public bool ShowDiffsTogether
     {
         get
         {
@@ -134,7 +134,7 @@ class PageOptionsForm : Form
     /// <summary>
     /// Tolerance from modifyTimeNum, always within 1..1000 after construction.
     /// </summary>
-    public int PageCount
+    public int NumberLinesOfContext
     {
         get
         {
@@ -142,7 +142,7 @@ class PageOptionsForm : Form
         }
     }
 
-    public bool IncludeHeaders
+    public bool IgnoreCase
     {
         get
         {
@@ -150,7 +150,7 @@ class PageOptionsForm : Form
         }
     }
 
-    public bool KeepOpen
+    public bool UseVerticalFrames
     {
         get
         {

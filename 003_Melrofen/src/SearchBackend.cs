@@ -128,15 +128,15 @@ internal class SearchBackend : Form
         {
             if (form.ShowDialog(this) == DialogResult.OK)
             {
-                AppSettings.OutputSpacing = form.Scope;
-                AppSettings.LookForMoves = form.LimitEnabled;
-                AppSettings.MinAdjacentMatchesForMove = form.Limit;
-                AppSettings.AlgorithmLevel = form.Range;
-                AppSettings.CompareDirShow = form.Source;
-                AppSettings.ShowDiffsTogether = form.PagesEnabled;
-                AppSettings.NumberLinesOfContext = form.PageCount;
-                AppSettings.IgnoreCase = form.IncludeHeaders;
-                AppSettings.UseVerticalFrames = form.KeepOpen;
+                AppSettings.OutputSpacing = form.OutputSpacing;
+                AppSettings.LookForMoves = form.LookForMoves;
+                AppSettings.MinAdjacentMatchesForMove = form.MinAdjacentMatchesForMove;
+                AppSettings.AlgorithmLevel = form.AlgorithmLevel;
+                AppSettings.CompareDirShow = form.CompareDirShow;
+                AppSettings.ShowDiffsTogether = form.ShowDiffsTogether;
+                AppSettings.NumberLinesOfContext = form.NumberLinesOfContext;
+                AppSettings.IgnoreCase = form.IgnoreCase;
+                AppSettings.UseVerticalFrames = form.UseVerticalFrames;
             }
         }
     }
@@ -147,17 +147,17 @@ internal class SearchBackend : Form
         {
             if (form.ShowDialog(this) == DialogResult.OK)
             {
-                AppSettings.UseStrikeThru = form.FirstOptionChecked;
-                AppSettings.UseLineUnder = form.SecondOptionChecked;
-                AppSettings.DeletedColor = form.FirstForeColor;
-                AppSettings.AddedColor = form.SecondForeColor;
-                AppSettings.MovedUpColor = form.ThirdForeColor;
-                AppSettings.MovedDownColor = form.FourthForeColor;
-                AppSettings.NotChangedColor = form.FifthForeColor;
-                AppSettings.LocalReorderColor1 = form.FirstBackColor;
-                AppSettings.LocalReorderColor2 = form.SecondBackColor;
-                AppSettings.LineNumberColor = form.ThirdBackColor;
-                AppSettings.BackgroundColor = form.FourthBackColor;
+                AppSettings.UseStrikeThru = form.UseStrikeThru;
+                AppSettings.UseLineUnder = form.UseLineUnder;
+                AppSettings.DeletedColor = form.DeletedColor;
+                AppSettings.AddedColor = form.AddedColor;
+                AppSettings.MovedUpColor = form.MovedUpColor;
+                AppSettings.MovedDownColor = form.MovedDownColor;
+                AppSettings.NotChangedColor = form.NotChangedColor;
+                AppSettings.LocalReorderColor1 = form.LocalReorderColor1;
+                AppSettings.LocalReorderColor2 = form.LocalReorderColor2;
+                AppSettings.LineNumberColor = form.LineNumberColor;
+                AppSettings.BackgroundColor = form.BackgroundColor;
             }
         }
     }
