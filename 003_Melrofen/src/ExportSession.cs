@@ -55,15 +55,15 @@ internal sealed class ExportSession : DiffReportBase
             matches = index;
         }
         // Rejects an empty side. Otherwise the longest common run of spans pairs them through
-        // Weight.
+        // MatchPosition.
         ChainIndex spanChain = new ChainIndex(originalNodes.Count, modifiedNodes.Count, matches, this);
         spanChain.AddItems(1);
         int longestRun;
         int[,] table = spanChain.BuildTable(out longestRun);
         for (int row = 0; table != null && row < table.GetLength(0); row++)
         {
-            originalNodes[table[row, 0]].Weight = table[row, 1];
-            modifiedNodes[table[row, 1]].Weight = table[row, 0];
+            originalNodes[table[row, 0]].MatchPosition = table[row, 1];
+            modifiedNodes[table[row, 1]].MatchPosition = table[row, 0];
         }
         if (settings.LookForMoves && !byCharacter)
         {
@@ -159,8 +159,8 @@ internal sealed class ExportSession : DiffReportBase
             {
                 TextSegment left = original[table[row, 0]];
                 TextSegment right = modified[table[row, 1]];
-                left.Rank = right.Index;
-                right.Rank = left.Index;
+                left.CounterpartIndex = right.Index;
+                right.CounterpartIndex = left.Index;
                 left.IsMarked = right.IsMarked = true;
                 Unmatch(originalNodes, originalFirst[left.Index], left, modifiedNodes);
                 Unmatch(modifiedNodes, modifiedFirst[right.Index], right, originalNodes);
@@ -183,10 +183,10 @@ internal sealed class ExportSession : DiffReportBase
     {
         for (int position = first; position < nodes.Count && nodes[position].Context == segment; position++)
         {
-            if (nodes[position].Weight != -1)
+            if (nodes[position].MatchPosition != -1)
             {
-                otherNodes[nodes[position].Weight].Weight = -1;
-                nodes[position].Weight = -1;
+                otherNodes[nodes[position].MatchPosition].MatchPosition = -1;
+                nodes[position].MatchPosition = -1;
             }
         }
     }
@@ -197,14 +197,14 @@ internal sealed class ExportSession : DiffReportBase
     /// </summary>
     private TextSegment Counterpart(TextSegment segment, NodeCollection nodes, int first, NodeCollection otherNodes)
     {
-        if (nodes[first].Weight == -1)
+        if (nodes[first].MatchPosition == -1)
         {
             return null;
         }
-        TextSegment other = otherNodes[nodes[first].Weight].Context;
+        TextSegment other = otherNodes[nodes[first].MatchPosition].Context;
         for (int position = first; position < nodes.Count && nodes[position].Context == segment; position++)
         {
-            if (nodes[position].Weight == -1 || otherNodes[nodes[position].Weight].Context != other)
+            if (nodes[position].MatchPosition == -1 || otherNodes[nodes[position].MatchPosition].Context != other)
             {
                 return null;
             }
@@ -224,10 +224,10 @@ internal sealed class ExportSession : DiffReportBase
         for (int first = 0, last; first < nodes.Count; first = last + 1)
         {
             TextSegment segment = nodes[first].Context;
-            bool matched = nodes[first].Weight != -1;
+            bool matched = nodes[first].MatchPosition != -1;
             bool whole = first == 0 || nodes[first - 1].Context != segment;
             last = first;
-            while (last + 1 < nodes.Count && nodes[last + 1].Context == segment && (segment.IsMarked || (nodes[last + 1].Weight != -1) == matched))
+            while (last + 1 < nodes.Count && nodes[last + 1].Context == segment && (segment.IsMarked || (nodes[last + 1].MatchPosition != -1) == matched))
             {
                 last++;
             }
@@ -239,19 +239,19 @@ internal sealed class ExportSession : DiffReportBase
                 range = new TextRange(TextDocument.Moved, nodes[first].StartIndex, nodes[last].EndIndex, first, segment.Index);
                 range.Handler = ownHandler;
                 range.IsActive = true;
-                range.position = otherFirst[segment.Rank];
+                range.position = otherFirst[segment.CounterpartIndex];
             }
             else if (counterpart != null || (whole && !matched))
             {
                 range = new TextRange(matched ? TextDocument.Matched : TextDocument.Replaced, segment.TrimStart, segment.TrimEnd, first, segment.Index);
                 range.Handler = matched ? LineHandler.Unchanged : ownHandler;
-                segment.Rank = matched ? counterpart.Index : -1;
+                segment.CounterpartIndex = matched ? counterpart.Index : -1;
             }
             else
             {
                 range = new TextRange(matched ? TextDocument.Similar : TextDocument.Changed, nodes[first].StartIndex, nodes[last].EndIndex, first, segment.Index);
                 range.Handler = matched ? LineHandler.Unchanged : ownHandler;
-                range.position = nodes[first].Weight;
+                range.position = nodes[first].MatchPosition;
             }
             range.limit = last;
             for (int position = first; position <= last; position++)
@@ -285,7 +285,7 @@ internal sealed class ExportSession : DiffReportBase
             {
                 int last = originalRanges[i].Limit;
                 Write(originalRanges[i++], ReportPage.Original, originalNodes, modifiedNodes);
-                while (j < modifiedRanges.Count && IsMatched(modifiedRanges[j]) && modifiedNodes[modifiedRanges[j].Offset].Weight <= last)
+                while (j < modifiedRanges.Count && IsMatched(modifiedRanges[j]) && modifiedNodes[modifiedRanges[j].Offset].MatchPosition <= last)
                 {
                     Write(modifiedRanges[j++], ReportPage.Modified, modifiedNodes, originalNodes);
                 }
@@ -317,10 +317,10 @@ internal sealed class ExportSession : DiffReportBase
             return;
         }
         // Matched and Replaced ranges stand for whole segments.
-        if (range.Source == TextDocument.Matched || range.Source == TextDocument.Replaced)
+        if (range.Kind == TextDocument.Matched || range.Kind == TextDocument.Replaced)
         {
             writer.WriteSegment(page);
-            writer.WriteBlock(segment, page, range.Source, range.Handler, !IsMatched(range));
+            writer.WriteBlock(segment, page, range.Kind, range.Handler, !IsMatched(range));
             openSegments[side] = null;
             openSegments[1 - side] = composite ? null : openSegments[1 - side];
             return;
@@ -349,9 +349,9 @@ internal sealed class ExportSession : DiffReportBase
         }
         for (; position < nodes.Count && nodes[position].Context == segment; position++)
         {
-            if (nodes[position].Weight != -1)
+            if (nodes[position].MatchPosition != -1)
             {
-                return otherNodes[nodes[position].Weight].Context;
+                return otherNodes[nodes[position].MatchPosition].Context;
             }
         }
         return null;

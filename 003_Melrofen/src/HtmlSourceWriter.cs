@@ -328,7 +328,7 @@ internal sealed class HtmlSourceWriter {
     /// opened here stays open across calls until WriteSegment closes it.
     /// </summary>
     public void WriteToken(TextRange range, ReportPage page) {
-        TextDocument source = range.Source;
+        TextDocument source = range.Kind;
         LineHandler handler = range.Handler;
         char[] text = page == ReportPage.Original ? original : modified;
         bool active = range.IsActive;
@@ -365,13 +365,13 @@ internal sealed class HtmlSourceWriter {
                 sectionAnchors.Add(anchor);
                 compositeAnchorAdded = true;
             }
-            // The segment's KeyText is read when the section opens and kept in the trail field.
+            // The segment's TagLineBreaks is read when the section opens and kept in the trail field.
             // WriteTrail only uses it when the section closes.
             if (!compositeSectionOpen) {
                 writer.WriteLine(sectionStart);
                 compositeSectionOpen = true;
                 TextSegment segment = FindSegment(range, page);
-                compositeTrail = segment.KeyText;
+                compositeTrail = segment.TagLineBreaks;
                 if (segment.SpanLength > 0)
                     CharClassifier.WriteGap(writer, text, segment.Start, segment.SpanLength);
             }
@@ -400,7 +400,7 @@ internal sealed class HtmlSourceWriter {
                 writer.WriteLine(sectionStart);
                 originalSectionOpen = true;
                 TextSegment segment = FindSegment(range, page);
-                originalTrail = segment.KeyText;
+                originalTrail = segment.TagLineBreaks;
                 if (segment.SpanLength > 0)
                     CharClassifier.WriteGap(writer, text, segment.Start, segment.SpanLength);
             }
@@ -426,7 +426,7 @@ internal sealed class HtmlSourceWriter {
                 writer.WriteLine(sectionStart);
                 modifiedSectionOpen = true;
                 TextSegment segment = FindSegment(range, page);
-                modifiedTrail = segment.KeyText;
+                modifiedTrail = segment.TagLineBreaks;
                 if (segment.SpanLength > 0)
                     CharClassifier.WriteGap(writer, text, segment.Start, segment.SpanLength);
             }
@@ -466,7 +466,7 @@ internal sealed class HtmlSourceWriter {
     }
 
     private void WriteTrail(StreamWriter writer, TextSegment segment) {
-        WriteTrail(writer, segment.KeyText);
+        WriteTrail(writer, segment.TagLineBreaks);
     }
 
     /// <summary>
@@ -505,13 +505,13 @@ internal sealed class HtmlSourceWriter {
                 // levels of both sides: this segment's level, then its Modified counterpart's
                 // level.
                 if (page == ReportPage.Original && unchanged) {
-                    int level = segment.Level;
-                    int otherLevel = ModifiedSegmentAt(segment).Level;
+                    int level = segment.LineNumber;
+                    int otherLevel = ModifiedSegmentAt(segment).LineNumber;
                     label = string.Format(blockLabelFormat, string.Concat(level.ToString(), ResourceText.bxq(28684), otherLevel.ToString()));
                 } else if (page == ReportPage.Original) {
-                    label = string.Format(blockLabelFormat, segment.Level.ToString());
+                    label = string.Format(blockLabelFormat, segment.LineNumber.ToString());
                 } else {
-                    label = string.Format(blockLabelFormat, string.Concat(ResourceText.bxq(28684), segment.Level.ToString()));
+                    label = string.Format(blockLabelFormat, string.Concat(ResourceText.bxq(28684), segment.LineNumber.ToString()));
                 }
                 writer.WriteLine(label);
             }
@@ -526,7 +526,7 @@ internal sealed class HtmlSourceWriter {
                 modifiedTableOpen = true;
             }
             if (useTables)
-                writer.WriteLine(string.Format(blockLabelFormat, segment.Level.ToString()));
+                writer.WriteLine(string.Format(blockLabelFormat, segment.LineNumber.ToString()));
         }
 
         writer.WriteLine(sectionStart);
@@ -535,9 +535,9 @@ internal sealed class HtmlSourceWriter {
         if (prefix != string.Empty)
             writer.Write(prefix);
         writer.Write(style);
-        // Locked segments go through CharClassifier.WriteHtmlEncoded. Other segments are written as raw
+        // Segments that need encoding go through CharClassifier.WriteHtmlEncoded. Other segments are written as raw
         // characters, and only when Length is above zero.
-        if (segment.IsLocked)
+        if (segment.NeedsEncoding)
             CharClassifier.WriteHtmlEncoded(writer, text, segment.TrimStart, segment.Length);
         else if (segment.Length > 0)
             writer.Write(text, segment.TrimStart, segment.Length);
@@ -580,16 +580,16 @@ internal sealed class HtmlSourceWriter {
     }
 
     /// <summary>
-    /// Segment counterparts are found by Rank: originalSegments gives the Original segment and
+    /// Segment counterparts are found by CounterpartIndex: originalSegments gives the Original segment and
     /// modifiedSegments the Modified one.
     /// </summary>
     private TextSegment OriginalSegmentAt(TextSegment segment) {
-        int index = segment.Rank;
+        int index = segment.CounterpartIndex;
         return originalSegments[index];
     }
 
     private TextSegment ModifiedSegmentAt(TextSegment segment) {
-        int index = segment.Rank;
+        int index = segment.CounterpartIndex;
         return modifiedSegments[index];
     }
 
@@ -614,7 +614,7 @@ internal sealed class HtmlSourceWriter {
             TextSpan previous = current[index - 1];
             TextRange previousTarget = previous.Target;
             if (previousTarget.Handler == LineHandler.Unchanged) {
-                TextSpan counterpart = opposite[previous.Weight];
+                TextSpan counterpart = opposite[previous.MatchPosition];
                 int last = opposite.Count - 1;
                 int next = counterpart.Position + 1;
                 if (next <= last && opposite[next] == null)
@@ -629,7 +629,7 @@ internal sealed class HtmlSourceWriter {
             TextSpan following = current[index + 1];
             TextRange followingTarget = following.Target;
             if (followingTarget.Handler == LineHandler.Unchanged) {
-                TextSpan counterpart = opposite[following.Weight];
+                TextSpan counterpart = opposite[following.MatchPosition];
                 int previousIndex = counterpart.Position - 1;
                 if (previousIndex >= 0 && opposite[previousIndex] == null)
                     return false;
@@ -656,7 +656,7 @@ internal sealed class HtmlSourceWriter {
 
         // A whitespace-only Changed range loses its highlight and anchor when its neighbours'
         // counterparts are not aligned.
-        if (whitespaceOnly && range.Source == TextDocument.Changed) {
+        if (whitespaceOnly && range.Kind == TextDocument.Changed) {
             if (!NeighboursAligned(range, page)) {
                 highlighted = false;
                 style = ResourceText.bxq(28726);

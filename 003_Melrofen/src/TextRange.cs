@@ -2,7 +2,7 @@ internal class TextRange
 {
 	public TextRange(TextDocument kind, int first, int last, int offset, int segmentIndex)
 	{
-		this.source = kind;
+		this.kind = kind;
 		this.start = first;
 		this.end = last;
 		this.offset = offset;
@@ -14,13 +14,13 @@ internal class TextRange
 		this.anchor = -1;
 	}
 
-	private TextDocument source;
+	private TextDocument kind;
 
-	public TextDocument Source
+	public TextDocument Kind
 	{
 		get
 		{
-			return this.source;
+			return this.kind;
 		}
 	}
 

@@ -23,7 +23,7 @@ internal sealed class TextSegment : System.IComparable<TextSegment>, System.IEqu
     private int index;
     private int group;
     private NodeKind parent;
-    private int rank;
+    private int counterpartIndex;
     private bool ignoreSpaces;
     private bool isMarked;
     private int wordCount;
@@ -45,7 +45,7 @@ internal sealed class TextSegment : System.IComparable<TextSegment>, System.IEqu
             length = 0;
         }
 
-        // Index, rank, shift and group start at -1 until a later pass assigns them.
+        // Index, counterpart index, shift and group start at -1 until a later pass assigns them.
         index = -1;
 
         this.trimStart = trimStart;
@@ -55,7 +55,7 @@ internal sealed class TextSegment : System.IComparable<TextSegment>, System.IEqu
         this.tagEnd = tagEnd;
         this.text = text; this.source = source;
 
-        rank = -1; 
+        counterpartIndex = -1; 
         shift = -1;
 
         group = -1;
@@ -78,11 +78,11 @@ internal sealed class TextSegment : System.IComparable<TextSegment>, System.IEqu
         set { content = value; }
     }
 
-    public bool IsLocked {
+    public bool NeedsEncoding {
         get { return needsEncoding; }
     }
 
-    public int Weight {
+    public int WordCount {
         get { return wordCount; }
     }
 
@@ -96,9 +96,9 @@ internal sealed class TextSegment : System.IComparable<TextSegment>, System.IEqu
         set { parent = value; }
     }
 
-    public int Rank {
-        get { return rank; }
-        set { rank = value; }
+    public int CounterpartIndex {
+        get { return counterpartIndex; }
+        set { counterpartIndex = value; }
     }
 
     public int Group {
@@ -111,7 +111,7 @@ internal sealed class TextSegment : System.IComparable<TextSegment>, System.IEqu
         set { shift = value; }
     }
 
-    public int Level {
+    public int LineNumber {
         get { return lineNumber; }
     }
 
@@ -163,7 +163,7 @@ internal sealed class TextSegment : System.IComparable<TextSegment>, System.IEqu
         }
     }
 
-    public int KeyText {
+    public int TagLineBreaks {
         get {
             if( tagStart == -1 ) {
                 return 0;

@@ -30,7 +30,7 @@ internal sealed class TextSpan : IComparable<TextSpan>, IEquatable<TextSpan>
 
 	private ScopeNode scope;
 
-	private int weight;
+	private int matchPosition;
 
 	private TextRange target;
 
@@ -64,15 +64,15 @@ internal sealed class TextSpan : IComparable<TextSpan>, IEquatable<TextSpan>
 		}
 	}
 
-	public int Weight
+	public int MatchPosition
 	{
 		get
 		{
-			return weight;
+			return matchPosition;
 		}
 		set
 		{
-			weight = value;
+			matchPosition = value;
 		}
 	}
 
@@ -135,7 +135,7 @@ internal sealed class TextSpan : IComparable<TextSpan>, IEquatable<TextSpan>
 		text = chars;
 		scope = ScopeNode.None;
 		hash = hashCode;
-		weight = -1;
+		matchPosition = -1;
 		kind = NodeLink.Text;
 		// Both indices are inclusive, so start 3 and end 5 give length 3.
 		length = endIndex - startIndex + 1;
