@@ -79,7 +79,7 @@ sealed class DirectoryScanner : DiffReportBase {
 						if(leftEntries.TryGetValue(entry, out match)) {
 							// Runs only for right-side files whose key matches a left entry; both
 							// sides then get the same kind and point at each other through Parent.
-							var differ = !match.ContentsDiffer(entry, out var failed, leftBuffer, rightBuffer, this);
+							var differ = !match.ContentsMatch(entry, out var failed, leftBuffer, rightBuffer, this);
 							match.Parent = entry;
 							entry.Parent = match;
 							if(failed) {

@@ -42,7 +42,7 @@ internal sealed class FileEntry : IComparable<FileEntry>, IEquatable<FileEntry>
    private int        priority;
    private string     title;
    private int        depth;
-   private string     extension;
+   private string     name;
    private string     sortKey;
    private bool       hashComputed;
    private int        hashCode;
@@ -135,11 +135,11 @@ internal sealed class FileEntry : IComparable<FileEntry>, IEquatable<FileEntry>
     get {  return  segments; }
    }
 
-   public string Extension
+   public string Name
    {
       get
       {
-         return extension;
+         return name;
       }
    }
 
@@ -178,7 +178,7 @@ internal sealed class FileEntry : IComparable<FileEntry>, IEquatable<FileEntry>
 ///
 /// Returns false if the files differ, true if they are the same.
 /// The flag is set when the comparison could not be completed.
-   public bool ContentsDiffer (FileEntry other, out bool failed, byte[] bufferA, byte[] bufferB, DiffReportBase report)
+   public bool ContentsMatch (FileEntry other, out bool failed, byte[] bufferA, byte[] bufferB, DiffReportBase report)
    {
     int        countA = 0, countB = 0;
     int        indexA = 0, indexB = 0;
@@ -198,7 +198,7 @@ internal sealed class FileEntry : IComparable<FileEntry>, IEquatable<FileEntry>
     // Progress is reported only for files over 512000 bytes, and only when a report sink exists.
     if ((report != null) && (size > 512000L))
     {
-     progress = string.Format (StringTable.PassThrough (StringTable.Text062), extension);
+     progress = string.Format (StringTable.PassThrough (StringTable.Text062), name);
     }
 
     try
@@ -395,7 +395,7 @@ internal sealed class FileEntry : IComparable<FileEntry>, IEquatable<FileEntry>
      throw new ApplicationFailureException (ResourceText.bxq (18890));
     }
 
-    extension = path.Substring (lastSeparator + 1, length - (lastSeparator + 1));
+    name = path.Substring (lastSeparator + 1, length - (lastSeparator + 1));
    }
 
    private void FormatHumanSize()

@@ -126,17 +126,17 @@ internal class SearchForm : System.Windows.Forms.Form
                 // For a matched entry, Parent holds the other side of the pair, so the left
                 // columns come from this entry and the right columns from its counterpart.
                 FileEntry counterpart = entry.Parent;
-                node = parentNodes.Add(FormatNodeText(entry.Extension, entry.KindLabel, entry.ModifiedText, counterpart.ModifiedText, entry.HumanSize, counterpart.HumanSize));
+                node = parentNodes.Add(FormatNodeText(entry.Name, entry.KindLabel, entry.ModifiedText, counterpart.ModifiedText, entry.HumanSize, counterpart.HumanSize));
                 node.Tag = new NodeTag(entry.Path, counterpart.Path);
             }
             else if (entry.IsDirectory)
             {
-                node = parentNodes.Add(FormatNodeText(entry.Extension, entry.KindLabel, entry.ModifiedText, null, entry.HumanSize, null));
+                node = parentNodes.Add(FormatNodeText(entry.Name, entry.KindLabel, entry.ModifiedText, null, entry.HumanSize, null));
                 node.Tag = new NodeTag(entry.Path, null);
             }
             else
             {
-                node = parentNodes.Add(FormatNodeText(entry.Extension, entry.KindLabel, null, entry.ModifiedText, null, entry.HumanSize));
+                node = parentNodes.Add(FormatNodeText(entry.Name, entry.KindLabel, null, entry.ModifiedText, null, entry.HumanSize));
                 node.Tag = new NodeTag(null, entry.Path);
             }
 
