@@ -51,7 +51,7 @@ internal static class CharClassifier
     /// <summary>
     /// True for the characters that must be encoded in HTML; a segment without any is written raw.
     /// </summary>
-    public static bool IsSignificant(char c)
+    public static bool NeedsHtmlEncoding(char c)
     {
         return c == HtmlTemplates.AmpersandChar || c == HtmlTemplates.LessThanChar || c == HtmlTemplates.GreaterThanChar;
     }

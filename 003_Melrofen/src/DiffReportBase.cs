@@ -177,7 +177,7 @@ abstract class DiffReportBase : IDisposable
             endTime = DateTime.Now;
             if (progressForm != null)
             {
-                progressForm.NotifyShown();
+                progressForm.NotifyFinished();
             }
         }
     }

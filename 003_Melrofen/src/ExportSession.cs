@@ -33,7 +33,7 @@ internal sealed class ExportSession : DiffReportBase
         SegmentList original = new TextSegmenter(originalText, originalSource, ignoreSpaces, this).Tokenize();
         SegmentList modified = new TextSegmenter(modifiedText, modifiedSource, ignoreSpaces, this).Tokenize();
         Dictionary<TextSegment, int> groups = new Dictionary<TextSegment, int>();
-        modified.AssignIndices(groups, original.AssignIndices(groups, 0));
+        modified.AssignGroups(groups, original.AssignGroups(groups, 0));
 
         // Words or characters of both texts, each numbered by its equal text in Line.
         NodeCollection originalNodes = new NodeCollection(originalText);

@@ -95,7 +95,7 @@ internal class ProgressForm : Form
     /// Can be called from the worker thread: marks the work finished and queues the close on the UI
     /// thread.
     /// </summary>
-    public void NotifyShown()
+    public void NotifyFinished()
     {
         lock (this)
         {
@@ -185,7 +185,7 @@ internal class ProgressForm : Form
                 worker.Cancel();
             }
             // Cancel or Escape only asks the worker to stop; the window stays open until
-            // NotifyShown sets finished.
+            // NotifyFinished sets finished.
             if (!finished)
             {
                 e.Cancel = true;

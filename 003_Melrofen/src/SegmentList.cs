@@ -149,7 +149,7 @@ sealed class SegmentList : IEnumerable<TextSegment>
         }
     }
 
-    public void AddSentenceRange(int start, int end)
+    public void CountTagLineBreaks(int start, int end)
     {
         if (start == -1)
         {
@@ -236,7 +236,7 @@ sealed class SegmentList : IEnumerable<TextSegment>
         // Takes the current line number before the tag's breaks are added. Those breaks then count
         // toward the next segment.
         TextSegment result = new TextSegment(gapStart, gapEnd, wordStart, wordEnd, trailStart, trailEnd, tagStart, tagEnd, chars, sourceChars, noHash, wordCount, hasSignificant, lineNumber);
-        AddSentenceRange(tagStart, tagEnd);
+        CountTagLineBreaks(tagStart, tagEnd);
         result.Index = index;
         if (first == null)
         {
@@ -264,7 +264,7 @@ sealed class SegmentList : IEnumerable<TextSegment>
     /// Gives each segment the group of an earlier equal key in groups, or else a new number. It
     /// returns the next unused number, so a second list can continue the same numbering.
     /// </summary>
-    public int AssignIndices(Dictionary<TextSegment, int> groups, int nextGroup)
+    public int AssignGroups(Dictionary<TextSegment, int> groups, int nextGroup)
     {
         foreach (TextSegment segment in segments)
         {

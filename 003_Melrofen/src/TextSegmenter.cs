@@ -121,7 +121,7 @@ sealed class TextSegmenter
                         {
                             wordCount++;
                         }
-                        if (!hasSignificant && CharClassifier.IsSignificant(c))
+                        if (!hasSignificant && CharClassifier.NeedsHtmlEncoding(c))
                         {
                             hasSignificant = true;
                         }
@@ -170,7 +170,7 @@ sealed class TextSegmenter
                     {
                         hasher.Feed(c);
                     }
-                    if (CharClassifier.IsSignificant(c))
+                    if (CharClassifier.NeedsHtmlEncoding(c))
                     {
                         hasSignificant = true;
                     }
@@ -201,7 +201,7 @@ sealed class TextSegmenter
         // With no word run there is no segment to add. Only the tag's line breaks are counted.
         if (wordStart == -1)
         {
-            segments.AddSentenceRange(tagStart, tagEnd);
+            segments.CountTagLineBreaks(tagStart, tagEnd);
         }
         else
         {
