@@ -34,7 +34,7 @@ internal sealed class NodeIndex : NodeBase, IEnumerable<IndexEntry>, IEnumerable
 
 	private int ComputeGroupCapacity()
 	{
-		// One slot per 2500 of depth, with a floor of 10; a depth of 10000 gives 4.
+		// One slot per 2500 of depth, or 10 below a depth of 2500; a depth of 10000 gives 4.
 		int capacity = target.Depth / 2500;
 		if (capacity <= 0)
 		{

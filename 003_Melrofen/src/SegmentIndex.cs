@@ -61,8 +61,7 @@ internal sealed class SegmentIndex : IEnumerable<IndexEntry> {
     }
 
     IEnumerator<IndexEntry> IEnumerable<IndexEntry>.GetEnumerator() {
-        // One entry value is reused. Each yield hands out a copy only if IndexEntry is a struct,
-        // which default() does not show.
+        // One entry value is reused. IndexEntry is a struct, so each yield hands out a copy.
         IndexEntry entry = default( IndexEntry );
 
         // Walks from First along Previous. A segment whose group has no match in the second list
