@@ -8,7 +8,7 @@ using System.IO;
 internal static class FileContentReader
 {
     /// <summary>
-    /// Does the path end with the target extension?
+    /// Does the path end with the rich text extension?
     /// </summary>
     /// <param name="filePath">
     /// The path of the file.
@@ -16,7 +16,7 @@ internal static class FileContentReader
     /// <returns>
     /// TRUE or FALSE.
     /// </returns>
-    public static bool HasTargetExtension(string filePath)
+    public static bool HasRichTextExtension(string filePath)
     {
         // A null path throws here rather than returning false.
         return filePath.EndsWith(ResourceText.GetResource("kb_7"), StringComparison.OrdinalIgnoreCase);

@@ -49,12 +49,12 @@ internal sealed class FileDialogLoader
 	}
 
 	/// <summary>
-	/// The order of checks decides the reader: target extension first, then known suffixes, then
+	/// The order of checks decides the reader: rich text extension first, then known suffixes, then
 	/// plain text. A null result leaves the editor text unchanged.
 	/// </summary>
 	public static void LoadFileIntoEditor(RichTextBox editor, string path)
 	{
-		bool isRichText = FileContentReader.HasTargetExtension(path);
+		bool isRichText = FileContentReader.HasRichTextExtension(path);
 		if (isRichText)
 		{
 			editor.LoadFile(path);
@@ -84,7 +84,7 @@ internal sealed class FileDialogLoader
 	public static string ReadFileText(string path)
 	{
 		string result = "";
-		if (FileContentReader.HasTargetExtension(path))
+		if (FileContentReader.HasRichTextExtension(path))
 		{
 			RichTextBox box = null;
 			try
